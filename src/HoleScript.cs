@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class HoleScript : MonoBehaviour
+{
+    void OnTriggerEnter (Collider other)
+    {
+        // The ball is matched by tag here, unlike the force zones, which check the layer.
+        if (other.tag == "Ball")
+        {
+            Framework.SingletonBehaviour<InGame>.Instance.BallInHole();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+public class OFReaction : SendMessageGUIReaction
+{
+	public void Start()
+	{
+		m_targetScript = ScoreController.instance;
+	}
+}

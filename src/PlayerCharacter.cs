@@ -1,0 +1,7 @@
+using UnityEngine;
+using Framework;
+
+public class PlayerCharacter : MonoBehaviour {
+	
+	public AnimationTree m_animTree;
+}

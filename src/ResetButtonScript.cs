@@ -1,0 +1,17 @@
+using UnityEngine;
+
+using Framework;
+
+public class ResetButtonScript : GUIEventReaction
+{
+
+	public override void OnButtonClick(GUIButton button)
+	{
+		SingletonBehaviour<InGame>.Instance.RestartLevel (true);
+	}
+
+	public override void OnButtonPress(GUIButton button)
+	{
+
+	}
+}
