@@ -107,7 +107,7 @@ public class JSON : MonoBehaviour
                 case ']':
                 case '}':
                     // Extract the final value before leaving the current scope
-                    if (gotKeyString || value != null)
+                    if (gotKeyString || value != string.Empty)
                     {
                         if (arrayHandler)
                         {
@@ -163,7 +163,7 @@ public class JSON : MonoBehaviour
                 case ',':
 
                     // Commit the value that has been built up
-                    if (gotKeyString || value != null)
+                    if (gotKeyString || value != string.Empty)
                     {
                         if (arrayHandler)
                         {
@@ -192,7 +192,7 @@ public class JSON : MonoBehaviour
         }
 
         // Finish off the hashtable if there is a value to be added to it
-        if (gotKeyString || value != null)
+        if (gotKeyString || value != string.Empty)
         {
             if (arrayHandler)
             {

@@ -60,6 +60,15 @@ public class ShotStrengthControl : Framework.SingletonBehaviour<ShotStrengthCont
 
 		m_startScale = m_ringTransform.localScale;
 	}
+
+	public override void OnDestroy()
+	{
+		base.OnDestroy();
+		if (Framework.SingletonBehaviour<InputManager>.hasInstance)
+		{
+			Framework.SingletonBehaviour<InputManager>.Instance.Detach(InputNotify);
+		}
+	}
 	
 	void Update()
 	{
