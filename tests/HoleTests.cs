@@ -1,166 +1,270 @@
-using System.IO;
+// Jobs 13-23 (playing a hole) and the rules they rest on, through the host's hole scenes.
 using UnityEngine;
 using Xunit;
 
 public class HoleTests
 {
-	static void Dump(string name, string text)
+	const string Hole = "Hole 1 (wave)";
+	// pulls the power ball down and flicks it up: a straight putt that holes from the tee
+	static readonly string[] Putt = { "press Power Ball", "drag 0 -500 10", "drag 0 560 5", "up" };
+
+	// loads the scene and clicks the buttons given a second apart, then waits for the shot to start
+	static void Tee(string scene, params string[] clicks)
 	{
-		File.WriteAllText("/tmp/th/" + name + ".txt", text);
+		Play.Start(scene);
+		foreach (string c in clicks)
+		{
+			Play.Do("wait 1", "click " + c);
+		}
+		Play.Do("wait 2");
+	}
+
+	static string Text(string name)
+	{
+		GameObject go = Play.Find(name);
+		return go == null ? null : go.GetComponent<SpriteText>().Text;
+	}
+
+	static Vector3 Ball()
+	{
+		return Play.Find("Ball").transform.position;
 	}
 
 	[Fact]
-	public void X1()
+	public void Job13_TurnBoardThenFlyOverSkippedByClickThenFirstShot()
 	{
-		var sw = System.Diagnostics.Stopwatch.StartNew();
-		Play.Start("Hole 1 (wave)");
-		string s = Play.Do("wait 1", "click Ball", "wait 2", "screen", "press Power Ball", "drag 0 -500 10", "screen", "drag 0 560 5", "up", "wait 4", "screen", "wait 6", "screen");
-		Dump("x1", s + "\nms " + sw.ElapsedMilliseconds);
+		Tee("Start Scene", "Play", "Multiplayer", "2 Players", "Confirm", "Arrow Right", "Confirm", "New Game");
+		string board = Play.Do("screen");
+		Assert.Equal("PLAYER 1", Text("Player"));
+		Assert.NotNull(Play.Find("Princess Portrait"));
+		Assert.DoesNotContain("Fly Over", board);
+		Assert.Contains("animation Camera Rig: Fly Over", Play.Do("click Go", "wait 1", "screen"));
+		Assert.Null(Play.Find("Power Ball"));
+		Assert.DoesNotContain("Fly Over", Play.Do("click Ball", "wait 2", "screen"));
+		Assert.NotNull(Play.Find("Power Ball"));
+		Assert.Equal("2", Text("Par"));
+		Assert.Equal("BIG WAVE", Text("Hole Name"));
+		Assert.Equal("FOLLOW THE CURVE OF THE WAVE DOWN TO THE CUP.", Text("Information"));
 	}
 
 	[Fact]
-	public void X2()
+	public void Job14_TeeSliderPutsBallInThreePlaces()
 	{
-		Play.Start("Hole 1 (wave)");
-		string s = Play.Do("wait 1", "click Ball", "wait 2", "press Power Ball", "drag 0 -500 10", "drag 0 560 12", "up", "wait 1", "screen", "wait 5", "screen");
-		s += "\nshots " + InGame.Instance.Shots + " ball " + Play.Find("Ball").transform.position + " putter " + Play.Find("Putter").transform.position;
-		Dump("x2", s);
+		Tee(Hole, "Ball");
+		Play.Do("press Tee Slider Knob", "drag -80 0 4");
+		Assert.Equal(-0.5f, Ball().x, 3);
+		Play.Do("drag 130 0 4");
+		Assert.Equal(0.5f, Ball().x, 3);
+		Play.Do("drag -40 0 4", "up");
+		Assert.Equal(0f, Ball().x, 3);
 	}
 
 	[Fact]
-	public void X3()
+	public void Job15_DragTurnsViewAndPutterDotsBounceAerialToggles()
 	{
-		Play.Start("Hole 1 (wave)");
-		string s = Play.Do("wait 1", "click Ball", "wait 2", "move 480 400", "down", "drag -90 0 9", "up", "wait 2", "press Power Ball", "drag 0 -500 10", "drag 0 560 5", "up", "wait 1", "screen", "wait 2", "screen", "wait 1", "screen");
-		s += "\nshots " + InGame.Instance.Shots + " ball " + Play.Find("Ball").transform.position;
-		Dump("x3", s);
+		Tee(Hole, "Ball");
+		Play.Do("move 480 400", "down", "drag 360 0 12", "up", "wait 3");
+		Assert.True(Play.Find("Putter").transform.forward.z < -0.95f);
+		Assert.True(Play.Find("Main Camera").transform.forward.z < -0.8f);
+		Transform dots = Play.Find("Guide Dots").transform;
+		Assert.Equal(10, dots.childCount);
+		for (int i = 0; i < 10; i++)
+		{
+			Assert.True(dots.GetChild(i).position.z > -3.01f);
+		}
+		Play.Do("click Camera", "wait 2");
+		Assert.True(Play.Find("Camera Anchor").transform.position.y > 5);
+		Play.Do("click Camera", "wait 2");
+		Assert.True(Play.Find("Camera Anchor").transform.position.y < 1);
 	}
 
 	[Fact]
-	public void X4()
+	public void Job16_PuttRollsStopsAndNextShotStartsWhereBallLies()
 	{
-		Play.Start("Hole 1 (wave)");
-		string s = Play.Do("wait 1", "click Ball", "wait 2", "press Power Ball", "drag 0 -500 10", "drag 0 560 25", "up", "wait 1", "screen", "wait 4", "screen");
-		s += "\nshots " + InGame.Instance.Shots + " ball " + Play.Find("Ball").transform.position + " putter " + Play.Find("Putter").transform.position;
-		s += Play.Do("press Tee Slider Knob", "drag -80 0 4");
-		s += "\nball " + Play.Find("Ball").transform.position;
-		Dump("x4", s);
+		Tee(Hole, "Ball");
+		Assert.Equal("DRAG TO AIM, THEN PULL THE POWER BALL DOWN.", Text("Tutorial Text"));
+		Play.Do("press Power Ball", "drag 0 -500 10");
+		Assert.Equal("NOW FLICK IT UP TO PUTT!", Text("Tutorial Text"));
+		Play.Do("drag 0 560 25", "up", "wait 1");
+		Assert.Null(Play.Find("Power Ball"));
+		Assert.Null(Play.Find("Tutorial Text"));
+		Play.Do("wait 4");
+		Assert.Equal("1", Text("Shots"));
+		Assert.InRange(Ball().z, 1, 3.4f);
+		Assert.Equal(Vector3.zero, Play.Find("Ball").rigidbody.velocity);
+		Assert.Equal(Ball(), Play.Find("Putter").transform.position);
+		Assert.NotNull(Play.Find("Power Ball"));
+		Assert.Null(Play.Find("Tee Slider Knob"));
 	}
 
 	[Fact]
-	public void X5()
+	public void Job17_OutOfBoundsShowsMessageAddsPenaltyAndReturnsBall()
 	{
-		Play.Start("Hole 1 (wave)");
-		string s = Play.Do("wait 1", "click Ball", "wait 2", "press Tee Slider Knob", "drag -80 0 4");
-		s += "\nball " + Play.Find("Ball").transform.position;
-		s += Play.Do("drag 130 0 4");
-		s += "\nball " + Play.Find("Ball").transform.position;
-		s += Play.Do("drag -40 0 4", "up", "wait 1");
-		s += "\nball " + Play.Find("Ball").transform.position + " knob " + Play.Find("Tee Slider Knob").transform.position;
-		s += Play.Do("move 480 400", "down", "drag 360 0 12", "up", "wait 3");
-		s += "\nputter fwd " + Play.Find("Putter").transform.forward + " cam " + Play.Find("Main Camera").transform.forward;
-		foreach (Transform t in Play.Find("Guide Dots").GetComponentsInChildren<Transform>()) s += "\ndot " + t.position + " " + t.gameObject.active;
-		s += Play.Do("click Camera", "wait 2");
-		s += "\nanchor " + Play.Find("Camera Anchor").transform.position + " cam " + Play.Find("Main Camera").transform.position+ " " + Play.Find("Main Camera").transform.forward;
-		s += Play.Do("click Camera", "wait 2");
-		s += "\nanchor " + Play.Find("Camera Anchor").transform.position + " cam " + Play.Find("Main Camera").transform.position+ " " + Play.Find("Main Camera").transform.forward;
-		Dump("x5", s);
+		Tee(Hole, "Ball");
+		Play.Do("move 480 400", "down", "drag -90 0 9", "up", "wait 2");
+		Play.Do(Putt);
+		Assert.Contains("OUT OF BOUNDS", Play.Do("wait 1", "screen"));
+		Play.Do("wait 3");
+		Assert.Null(Play.Find("Out Of Bounds"));
+		Assert.Equal(new Vector3(0, 0.105f, 0), Ball());
+		Assert.Equal("2", Text("Shots"));
+		Assert.NotNull(Play.Find("Tee Slider Knob"));
 	}
 
 	[Fact]
-	public void X6()
+	public void Job18_HoledBallCheersShowsWinTextSavesSubmitsAndGoesOn()
 	{
-		Play.Start("Hole 1 (wave)");
-		string s = Play.Do("wait 1", "click Ball", "wait 2");
-		GameObject ball = Play.Find("Ball");
-		ball.GetComponent<DontGoThroughThings>().enabled = false;
-		ball.rigidbody.velocity = new Vector3(0, 0, 300);
-		s += Play.Do("wait 0.1");
-		s += "\nball " + ball.transform.position;
-		Dump("x6", s);
+		Tee("Start Scene", "Play", "Time Trial", "Confirm", "Hole 1", "Ball");
+		Play.Do(Putt);
+		Assert.Contains("sound Sound: Cheer", Play.Do("wait 0.5", "screen"));
+		string won = Play.Do("wait 4", "screen");
+		Assert.Contains("Win Text at (480.0, 420.0): HOLE IN ONE!", won);
+		Assert.Contains("tree Player Princess(Clone): react", won);
+		Play.Do("wait 7");
+		Assert.Equal(1, PlayerPrefs.GetInt(Hole + "_TimeTrial_score"));
+		Assert.Contains("submitted to board 860696", Play.Log);
+		Assert.Equal("Start Scene", EngineHost.SceneName);
 	}
 
 	[Fact]
-	public void X7()
+	public void Job19_HoleInOneReportsToBothServicesAndUnlocksHole()
 	{
-		Play.Start("Start Scene");
-		string s = Play.Do("wait 1");
-		MainGame.Instance.SetGameMode(MainGame.GameMode.Multiplayer);
-		MainGame.Instance.m_numberOfPlayers = 2;
-		MainGame.Instance.m_avatar[0] = MainGame.Avatar.Knight;
-		MainGame.Instance.StartNewGame(MenuScenes.Holes[0]);
-		s += Play.Do("wait 1", "screen", "click Go", "wait 1", "screen", "click Ball", "wait 2", "screen", "click Pause", "screen");
-		Dump("x7", s);
+		Tee("Start Scene", "Play", "Practice", "Confirm", "Hole 1", "Ball");
+		string shown = Play.Do(Putt) + Play.Do("wait 2", "screen");
+		Assert.Contains("Score service: achievement 1001 unlocked", shown);
+		Assert.Contains("Achievement service: reported hole_in_one at 100%", shown);
+		Assert.Contains("NEW HOLE UNLOCKED!", shown);
+		Assert.True(MainGame.Instance.m_gameCoursesDetails.IsHoleUnlocked("Hole 19 (Bridge)"));
 	}
 
 	[Fact]
-	public void X8()
+	public void Job20_PauseResumeRestartReplayTeeShotAndQuit()
 	{
-		Play.Start("Start Scene");
-		string s = Play.Do("wait 1");
-		MainGame.Instance.SetGameMode(MainGame.GameMode.TimeTrial);
-		MainGame.Instance.StartNewGame(MenuScenes.Holes[0]);
-		s += Play.Do("wait 1", "click Ball", "wait 2", "press Power Ball", "drag 0 -500 10", "drag 0 560 5", "up", "wait 2", "screen", "wait 12", "screen");
-		Dump("x8", s);
-	}
-	[Fact]
-	public void X9()
-	{
-		Play.Start("Trivia Room");
-		string s = Play.Do("wait 1", "click Ball", "wait 2", "screen", "wait 30", "screen", "click Continue", "wait 1", "screen");
-		Dump("x9", s);
-	}
-
-	[Fact]
-	public void X10()
-	{
-		Play.Start("Start Scene");
-		string s = Play.Do("wait 1", "click Play", "wait 1", "click Practice", "wait 1", "click Confirm", "wait 1", "click Hole 1", "wait 2", "click Ball", "wait 2", "click Pause", "screen");
-		s += "\nts " + Time.timeScale;
-		s += Play.Do("click Resume", "wait 1");
-		s += "\nts " + Time.timeScale;
-		s += Play.Do("press Power Ball", "drag 0 -500 10", "drag 0 560 25", "up", "wait 5");
-		s += "\nshots " + InGame.Instance.Shots + " ball " + Play.Find("Ball").transform.position;
-		s += Play.Do("click Pause", "click Replay Tee Shot", "screen", "click Yes", "wait 1", "screen");
-		s += "\nts " + Time.timeScale + "shots " + InGame.Instance.Shots + " ball " + Play.Find("Ball").transform.position;
-		s += Play.Do("click Restart", "wait 1", "screen", "click Ball", "wait 2", "screen");
-		s += "\nts " + Time.timeScale + "shots " + InGame.Instance.Shots + " ball " + Play.Find("Ball").transform.position;
-		s += Play.Do("click Pause", "click Quit", "wait 2", "screen");
-		Dump("x10", s);
+		Tee("Start Scene", "Play", "Practice", "Confirm", "Hole 1", "Ball");
+		Assert.Contains("button Restart", Play.Do("click Pause", "screen"));
+		Assert.Equal(0, Time.timeScale);
+		Play.Do("click Resume");
+		Assert.Equal(1, Time.timeScale);
+		Assert.Null(Play.Find("Resume"));
+		foreach (string reset in new string[] { "Restart", "Replay Tee Shot" })
+		{
+			Play.Do("press Power Ball", "drag 0 -500 10", "drag 0 560 25", "up", "wait 5");
+			Assert.NotEqual(0, Ball().z);
+			Play.Do("click Pause", "click " + reset, reset == "Restart" ? "" : "click Yes", "wait 1");
+			Assert.Equal(new Vector3(0, 0.105f, 0), Ball());
+			Assert.Equal("0", Text("Shots"));
+			Play.Do("click Pause");
+		}
+		Play.Do("click Pause", "click Quit", "wait 2");
+		Assert.Equal("Start Scene", EngineHost.SceneName);
 	}
 
 	[Fact]
-	public void X11()
+	public void Job21_TeleporterMovesBallToItsExit()
 	{
-		Play.Start("Hole 1 (wave)");
-		string s = Play.Do("wait 1", "click Ball", "wait 2", "press Aiming Ring", "drag 0 -150 5");
-		s += "\nring " + Play.Find("Ring").transform.localScale + " putter " + Play.Find("Putter").transform.forward;
-		s += Play.Do("up", "wait 0.5", "screen");
-		s += "\nshots " + InGame.Instance.Shots + " ball " + Play.Find("Ball").transform.position;
-		Dump("x11", s);
+		Tee(Hole, "Ball");
+		Play.Do("move 480 400", "down", "drag 90 0 9", "up", "wait 2");
+		Play.Do(Putt);
+		Play.Do("wait 2");
+		Assert.Equal(Play.Find("Teleporter Exit").transform.position, Ball());
 	}
 
 	[Fact]
-	public void X12()
+	public void Job22_TriviaRightAnswerOpensGateThenTapToContinue()
 	{
-		Play.Start("Hole 1 (wave)");
-		string s = Play.Do("wait 1", "click Ball", "wait 2");
-		Object.FindObjectOfType(typeof(PutterController)).GetType();
-		((PutterController)Object.FindObjectOfType(typeof(PutterController))).enabled = true;
-		s += Play.Do("press Power Ball", "drag 0 -500 10");
-		s += "\nold " + Play.Find("Old Putter").transform.localRotation.eulerAngles;
-		s += Play.Do("up", "wait 0.5", "screen");
-		s += "\nshots " + InGame.Instance.Shots + " ball " + Play.Find("Ball").transform.position+ " v " + Play.Find("Ball").rigidbody.velocity;
-		Dump("x12", s);
+		Tee("Trivia Room", "Ball");
+		Assert.False(string.IsNullOrEmpty(Text("Question")));
+		Assert.InRange(float.Parse(Text("Time Left"), System.Globalization.CultureInfo.InvariantCulture), 25, 30);
+		string right = Language.Get("TRIVIA_QUESTION_" + (PlayerPrefs.GetInt("LastQuestionIndex") + 1) + "_CORRECT");
+		int button = 1;
+		while (Text("Answer " + button) != right)
+		{
+			button++;
+		}
+		Assert.Contains("sound Sound: Right Answer", Play.Do("click Answer " + button, "screen"));
+		Assert.Equal("CORRECT", Text("Right"));
+		Assert.Null(Play.Find("Question"));
+		Play.Do("click Continue", "wait 0.5");
+		Assert.True(Play.Find("Gate").animation.IsPlaying("Gate Open"));
+		Assert.NotNull(Play.Find("Power Ball"));
 	}
 
 	[Fact]
-	public void X13()
+	public void Job23_AimingRingSwingsPutterAndOldPutterControlHitsBall()
 	{
-		Play.Start("Hole 1 (wave)");
-		string s = Play.Do("wait 1", "click Ball", "wait 2", "move 480 400", "down", "drag 90 0 9", "up", "wait 2", "press Power Ball", "drag 0 -500 10", "drag 0 560 5", "up");
-		for (int i = 0; i < 20; i++) { s += Play.Do("wait 0.1"); s += "\nball " + Play.Find("Ball").transform.position; }
-		s += Play.Do("wait 4", "screen");
-		Dump("x13", s);
+		Tee(Hole, "Ball");
+		Play.Do("press Aiming Ring", "drag 0 -150 5", "wait 1");
+		Assert.True(Play.Find("Ring").transform.localScale.x < 0.5f);
+		Assert.Contains("Player Princess(Clone): hit", Play.Do("up", "wait 0.5", "screen"));
+		Tee(Hole, "Ball");
+		Play.Find("Old Putter").GetComponent<PutterController>().enabled = true;
+		Play.Do("press Power Ball", "drag 0 -500 10", "wait 0.2");
+		Assert.InRange(Play.Find("Old Putter").transform.localRotation.eulerAngles.x, 35, 45);
+		Play.Do("up", "wait 0.2");
+		Assert.True(Ball().magnitude > 1);
+	}
+
+	[Fact]
+	public void PuttNeedsAFlick_ReleaseOrSlowReturnMakesNoShot()
+	{
+		Tee(Hole, "Ball");
+		Play.Do("press Power Ball", "drag 0 -500 10", "up", "wait 1");
+		Play.Do("press Power Ball", "drag 0 -500 10", "drag 0 500 40", "up", "wait 1");
+		Assert.Equal(0, InGame.Instance.Shots);
+		Assert.Equal(new Vector3(0, 0.105f, 0), Ball());
+		Assert.Equal(Vector3.zero, Play.Find("Power Ball").transform.localPosition);
+	}
+
+	[Fact]
+	public void WinTextFollowsShotsAgainstPar()
+	{
+		string[] texts = { "HOLE IN ONE!", "ALBATROSS!", "EAGLE!", "BIRDIE!", "PAR", "BOGEY", "2 OVER PAR", "ДУПКА ОД ПРВ УДАР!", "2 НАД ПАР" };
+		int[] shots = { 1, 2, 3, 4, 5, 6, 7, 1, 7 };
+		for (int i = 0; i < texts.Length; i++)
+		{
+			Play.Start(Hole);
+			Course.Instance.m_par = 5;
+			if (i > 6)
+			{
+				Language.SwitchLanguage(LanguageCode.MK);
+			}
+			Play.Do("wait 1", "click Ball", "wait 2");
+			InGame.Instance.Shots = shots[i] - 1;
+			Play.Do(Putt);
+			Play.Do("wait 5");
+			Assert.Equal(texts[i], Text("Win Text"));
+		}
+	}
+
+	[Fact]
+	public void TriviaTimeOutCountsAsWrongAndGateStaysShut()
+	{
+		Tee("Trivia Room", "Ball");
+		Play.Do("wait 28");
+		Assert.NotNull(Play.Find("Question"));
+		Play.Do("wait 1.5");
+		Assert.Null(Play.Find("Question"));
+		Assert.Equal("WRONG", Text("Wrong"));
+		Play.Do("click Continue", "wait 0.5");
+		Assert.False(Play.Find("Gate").animation.isPlaying);
+		Assert.NotNull(Play.Find("Power Ball"));
+	}
+
+	[Fact]
+	public void FastBallDoesNotPassThroughThinWall()
+	{
+		Tee(Hole, "Ball");
+		Play.Find("Ball").rigidbody.velocity = new Vector3(0, 0, 2000);
+		Play.Do("wait 1");
+		Assert.InRange(Ball().z, -3, 9);
+	}
+
+	[Fact]
+	public void PauseMenuHasNoRestartInChampionshipOrMultiplayer()
+	{
+		Tee("Start Scene", "Play", "Championship", "Confirm", "New Game", "Ball");
+		Assert.DoesNotContain("button Restart", Play.Do("click Pause", "screen"));
+		Tee("Start Scene", "Play", "Multiplayer", "2 Players", "Confirm", "Arrow Right", "Confirm", "New Game", "Go", "Ball");
+		Assert.DoesNotContain("button Restart", Play.Do("click Pause", "screen"));
 	}
 }
