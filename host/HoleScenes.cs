@@ -166,19 +166,19 @@ public static class HoleScenes
 
 		// the pause menu and its replay-tee-shot dialog, in front of the HUD
 		GameObject menu = SceneKit.Obj("Pause Menu", gui, new Vector3(0, 0, -10));
-		menu.AddComponent<InGameMenuRoot>().m_restartButton = Button<ResetButtonScript>("Restart", menu, 0, 40).gameObject;
+		menu.AddComponent<InGameMenuRoot>().m_restartButton = SceneKit.Button<ResetButtonScript>("Restart", menu, 0, 40).gameObject;
 		GameObject dialog = SceneKit.Obj("Replay Dialog", gui, new Vector3(0, 0, -20));
 		dialog.AddComponent<StartObjectAsInactive>();
 		ReplayTeeShotGUIReaction replay = dialog.AddComponent<ReplayTeeShotGUIReaction>();
 		replay.m_targetObject = dialog;
 		replay.m_yesButton = Button("Yes", dialog, -120, -200, replay);
 		replay.m_noButton = Button("No", dialog, 120, -200, replay);
-		Button<InGameMenuToggle>("Resume", menu, 0, 120).m_inGameMenu = menu;
-		Button<ToggleObjectReaction>("Replay Tee Shot", menu, 0, -40).m_targetObject = dialog;
-		Button<QuitLevelReaction>("Quit", menu, 0, -120);
-		InGameMenuToggle pause = Button<InGameMenuToggle>("Pause", gui, -420, 280);
+		SceneKit.Button<InGameMenuToggle>("Resume", menu, 0, 120).m_inGameMenu = menu;
+		SceneKit.Button<ToggleObjectReaction>("Replay Tee Shot", menu, 0, -40).m_targetObject = dialog;
+		SceneKit.Button<QuitLevelReaction>("Quit", menu, 0, -120);
+		InGameMenuToggle pause = SceneKit.Button<InGameMenuToggle>("Pause", gui, -420, 280);
 		pause.m_inGameMenu = menu;
-		GameObject cameraButton = Button<ToggleCameraReaction>("Camera", gui, -420, 200).gameObject;
+		GameObject cameraButton = SceneKit.Button<ToggleCameraReaction>("Camera", gui, -420, 200).gameObject;
 
 		// the multiplayer turn board
 		GameObject turn = SceneKit.Obj("Turn Board", gui, new Vector3(0, 0, -30));
@@ -189,7 +189,7 @@ public static class HoleScenes
 		{
 			mtb.m_faces[i] = SceneKit.Obj(((MainGame.Avatar)i) + " Portrait", turn, Vector3.zero);
 		}
-		Button<ToggleObjectReaction>("Go", turn, 0, -150).m_targetObject = turn;
+		SceneKit.Button<ToggleObjectReaction>("Go", turn, 0, -150).m_targetObject = turn;
 
 		// course pieces, each off the straight line
 		Collider pool = Box("Water", world, new Vector3(-3, 0.05f, 3), new Vector3(2.5f, 0.2f, 2.5f), null, true);
@@ -331,20 +331,12 @@ public static class HoleScenes
 		return button;
 	}
 
-	static T Button<T>(string name, GameObject parent, float x, float y) where T : GUIEventReaction
-	{
-		GameObject go = SceneKit.GuiBox(name, parent, new Vector3(x, y, 0), 200, 60);
-		T reaction = go.AddComponent<T>();
-		go.AddComponent<GUIButton>().m_reaction = reaction;
-		return reaction;
-	}
-
 	// the panel after an answer, hidden at first, with its tap to continue
 	static GameObject Result(string name, string text, GameObject gui, TriviaHoleSpecialCode trivia)
 	{
 		GameObject panel = SceneKit.Text(name, gui, new Vector3(0, 100, -10), text);
 		panel.AddComponent<StartObjectAsInactive>();
-		Button<TapToContinueReaction>("Continue", panel, 0, -300).m_targetBehaviour = trivia;
+		SceneKit.Button<TapToContinueReaction>("Continue", panel, 0, -300).m_targetBehaviour = trivia;
 		return panel;
 	}
 }

@@ -29,10 +29,10 @@ public static class MenuScenes
 	{
 		SceneKit.Framework();
 		GameObject ls = LoadingScreen(null, false).gameObject;
-		ChooseLanguageReaction r = Button<ChooseLanguageReaction>("English", null, 0, 60);
+		ChooseLanguageReaction r = SceneKit.Button<ChooseLanguageReaction>("English", null, 0, 60);
 		r._language = LanguageCode.EN;
 		r._loadingScreen = ls;
-		r = Button<ChooseLanguageReaction>("Macedonian", null, 0, -60);
+		r = SceneKit.Button<ChooseLanguageReaction>("Macedonian", null, 0, -60);
 		r._language = LanguageCode.MK;
 		r._loadingScreen = ls;
 	}
@@ -57,22 +57,9 @@ public static class MenuScenes
 		return ls;
 	}
 
-	// a touchable button with its reaction beside it
-	static T Button<T>(string name, GameObject parent, float x, float y) where T : GUIEventReaction
-	{
-		GameObject go = SceneKit.GuiBox(name, parent, new Vector3(x, y, 0), 200, 60);
-		T r = go.AddComponent<T>();
-		GUIButton b = go.AddComponent<GUIButton>();
-		b.m_reaction = r;
-		b.m_idleState = SceneKit.Obj("Idle", go, Vector3.zero);
-		b.m_overState = SceneKit.Obj("Over", go, Vector3.zero);
-		b.m_pressedState = SceneKit.Obj("Pressed", go, Vector3.zero);
-		return r;
-	}
-
 	static void Back(GameObject page, MenuPage to)
 	{
-		Button<OpenMenuPageReaction>("Back", page, -380, -280).m_pageToOpen = to;
+		SceneKit.Button<OpenMenuPageReaction>("Back", page, -380, -280).m_pageToOpen = to;
 	}
 
 	static MenuPage Page(string name, GameObject root, int id)
@@ -116,7 +103,7 @@ public static class MenuScenes
 		Animation anim = unlock.AddComponent<Animation>();
 		anim.clip = SceneKit.Clip("Unlock", 1.0f);
 		main.m_holeUnlockUI._unlockAnim = anim;
-		Button<ToggleObjectReaction>("Close Unlock", unlock, 0, -80).m_targetObject = unlock;
+		SceneKit.Button<ToggleObjectReaction>("Close Unlock", unlock, 0, -80).m_targetObject = unlock;
 		mgRoot.SetActiveRecursively(false);
 
 		GameObject cam = SceneKit.Obj("Menu Camera", null, new Vector3(0, 2, -10));
@@ -135,28 +122,28 @@ public static class MenuScenes
 
 		// main page
 		GameObject p = main0.gameObject;
-		Button<OpenMenuPageReaction>("Play", p, 0, 150).m_pageToOpen = types;
-		Button<OpenMenuPageReaction>("Options", p, 0, 70).m_pageToOpen = options;
-		Button<OpenMenuPageReaction>("Credits", p, 0, -10).m_pageToOpen = credits;
-		Button<OpenMenuPageReaction>("Language", p, 0, -90).m_pageToOpen = langs;
-		Button<OFReaction>("Scores", p, -300, -250).m_messageToSend = "LaunchDashboard";
-		Button<OpenWebsiteReaction>("Website", p, 0, -250).m_URL = "https://example.com/";
+		SceneKit.Button<OpenMenuPageReaction>("Play", p, 0, 150).m_pageToOpen = types;
+		SceneKit.Button<OpenMenuPageReaction>("Options", p, 0, 70).m_pageToOpen = options;
+		SceneKit.Button<OpenMenuPageReaction>("Credits", p, 0, -10).m_pageToOpen = credits;
+		SceneKit.Button<OpenMenuPageReaction>("Language", p, 0, -90).m_pageToOpen = langs;
+		SceneKit.Button<OFReaction>("Scores", p, -300, -250).m_messageToSend = "LaunchDashboard";
+		SceneKit.Button<OpenWebsiteReaction>("Website", p, 0, -250).m_URL = "https://example.com/";
 		// the popup's own object stays on to take Show; its panel is what shows
 		AdvertisingPopup popup = SceneKit.Obj("Advert", root, new Vector3(0, 0, -20)).AddComponent<AdvertisingPopup>();
 		GameObject advert = SceneKit.Obj("Advert Panel", popup.gameObject, Vector3.zero);
 		popup.m_advertText = SceneKit.Text("Advert Text", advert, new Vector3(0, 50, 0), "").GetComponent<SpriteText>();
-		Button<ToggleObjectReaction>("Close Advert", advert, 0, -100).m_targetObject = advert;
+		SceneKit.Button<ToggleObjectReaction>("Close Advert", advert, 0, -100).m_targetObject = advert;
 		advert.SetActiveRecursively(false);
-		SendMessageGUIReaction show = Button<SendMessageGUIReaction>("More Games", p, 300, -250);
+		SendMessageGUIReaction show = SceneKit.Button<SendMessageGUIReaction>("More Games", p, 300, -250);
 		show.m_targetScript = popup;
 		show.m_messageToSend = "Show";
 
 		// languages
 		p = langs.gameObject;
-		ChooseLanguageFromMainReaction l = Button<ChooseLanguageFromMainReaction>("English", p, 0, 60);
+		ChooseLanguageFromMainReaction l = SceneKit.Button<ChooseLanguageFromMainReaction>("English", p, 0, 60);
 		l._language = LanguageCode.EN;
 		l.m_pageToOpen = main0;
-		l = Button<ChooseLanguageFromMainReaction>("Macedonian", p, 0, -60);
+		l = SceneKit.Button<ChooseLanguageFromMainReaction>("Macedonian", p, 0, -60);
 		l._language = LanguageCode.MK;
 		l.m_pageToOpen = main0;
 		Back(p, main0);
@@ -166,7 +153,7 @@ public static class MenuScenes
 		string[] modes = { "Practice", "Championship", "Time Trial", "Multiplayer" };
 		for (int i = 0; i < 4; i++)
 		{
-			GameTypeSelection g = Button<GameTypeSelection>(modes[i], p, 0, 180 - i * 80);
+			GameTypeSelection g = SceneKit.Button<GameTypeSelection>(modes[i], p, 0, 180 - i * 80);
 			g.m_gameMode = (MainGame.GameMode)i;
 			g.m_pageToOpen = i == 3 ? players : avatar;
 		}
@@ -174,7 +161,7 @@ public static class MenuScenes
 		p = players.gameObject;
 		for (int i = 2; i <= 4; i++)
 		{
-			SetNumberOfPlayersReaction n = Button<SetNumberOfPlayersReaction>(i + " Players", p, 0, 260 - i * 80);
+			SetNumberOfPlayersReaction n = SceneKit.Button<SetNumberOfPlayersReaction>(i + " Players", p, 0, 260 - i * 80);
 			n.m_numberOfPlayers = i;
 			n.m_pageToOpen = avatar;
 		}
@@ -196,13 +183,13 @@ public static class MenuScenes
 			numbers[i] = SceneKit.Text("Player " + (i + 1), p, new Vector3(0, 200, 0), "" + (i + 1));
 		}
 		p.AddComponent<AvatarSelectSwipeControl>()._avatarSelect = sel;
-		SendMessageGUIReaction s = Button<SendMessageGUIReaction>("Arrow Left", p, -350, 0);
+		SendMessageGUIReaction s = SceneKit.Button<SendMessageGUIReaction>("Arrow Left", p, -350, 0);
 		s.m_targetScript = sel;
 		s.m_messageToSend = "RotateLeft";
-		s = Button<SendMessageGUIReaction>("Arrow Right", p, 350, 0);
+		s = SceneKit.Button<SendMessageGUIReaction>("Arrow Right", p, 350, 0);
 		s.m_targetScript = sel;
 		s.m_messageToSend = "RotateRight";
-		AvatarSelectionPageOpen confirm = Button<AvatarSelectionPageOpen>("Confirm", p, 0, -250);
+		AvatarSelectionPageOpen confirm = SceneKit.Button<AvatarSelectionPageOpen>("Confirm", p, 0, -250);
 		confirm.m_avatarCarousel = sel;
 		confirm.m_practicePage = holes;
 		confirm.m_championshipPage = play;
@@ -221,10 +208,10 @@ public static class MenuScenes
 
 		// new game or resume
 		p = play.gameObject;
-		LevelSelectReaction newGame = Button<LevelSelectReaction>("New Game", p, 0, 60);
+		LevelSelectReaction newGame = SceneKit.Button<LevelSelectReaction>("New Game", p, 0, 60);
 		newGame.m_sceneName = Holes[0];
 		newGame.m_isFromHoleSelect = false;
-		GameObject resume = Button<ResumeGameReaction>("Resume", p, 0, -60).gameObject;
+		GameObject resume = SceneKit.Button<ResumeGameReaction>("Resume", p, 0, -60).gameObject;
 		Back(p, avatar);
 		PlayPage pp = SceneKit.Obj("Play Setup", p, Vector3.zero).AddComponent<PlayPage>();
 		pp.m_newButton = newGame.gameObject;
@@ -233,7 +220,7 @@ public static class MenuScenes
 		// hole select: a page per course, the hole buttons three levels under the container
 		p = holes.gameObject;
 		GameObject hint = SceneKit.Text("Unlock Hint", root, new Vector3(0, 0, -20), "");
-		Button<ToggleObjectReaction>("Close Hint", hint, 0, -100).m_targetObject = hint;
+		SceneKit.Button<ToggleObjectReaction>("Close Hint", hint, 0, -100).m_targetObject = hint;
 		hint.SetActiveRecursively(false);
 		GUIPageContainer container = SceneKit.Obj("Courses", p, Vector3.zero).AddComponent<GUIPageContainer>();
 		p.AddComponent<StartSceneSetup>().m_selectionGUIContainer = container;
@@ -251,7 +238,7 @@ public static class MenuScenes
 			{
 				bool trivia = h == count;
 				string name = trivia ? "Trivia Room" : "Hole " + s_courseHoles[c][h];
-				LevelSelectReaction lsr = Button<LevelSelectReaction>(name, group, (h % 3) * 240 - 240, 150 - (h / 3) * 130);
+				LevelSelectReaction lsr = SceneKit.Button<LevelSelectReaction>(name, group, (h % 3) * 240 - 240, 150 - (h / 3) * 130);
 				lsr.m_sceneName = trivia ? name : Holes[s_courseHoles[c][h] - 1];
 				lsr.GetComponent<GUIButton>().m_parent = gp;
 				if (trivia)
@@ -285,7 +272,7 @@ public static class MenuScenes
 		OptionsPage op = p.AddComponent<OptionsPage>();
 		op.m_musicSlider = Slider("Music", p, 150);
 		op.m_soundSlider = Slider("Sound", p, 30);
-		SendMessageGUIReaction tut = Button<SendMessageGUIReaction>("Tutorial", p, -100, -90);
+		SendMessageGUIReaction tut = SceneKit.Button<SendMessageGUIReaction>("Tutorial", p, -100, -90);
 		tut.m_targetScript = op;
 		tut.m_messageToSend = "ToggleShowTutorial";
 		GUIToggleButton tick = SceneKit.Obj("Tutorial Tick", p, new Vector3(150, -90, 0)).AddComponent<GUIToggleButton>();

@@ -46,6 +46,19 @@ public static class SceneKit
 		return go;
 	}
 
+	// a touchable button with its reaction beside it
+	public static T Button<T>(string name, GameObject parent, float x, float y) where T : GUIEventReaction
+	{
+		GameObject go = GuiBox(name, parent, new Vector3(x, y, 0), 200, 60);
+		T r = go.AddComponent<T>();
+		GUIButton b = go.AddComponent<GUIButton>();
+		b.m_reaction = r;
+		b.m_idleState = Obj("Idle", go, Vector3.zero);
+		b.m_overState = Obj("Over", go, Vector3.zero);
+		b.m_pressedState = Obj("Pressed", go, Vector3.zero);
+		return r;
+	}
+
 	public static GameObject Text(string name, GameObject parent, Vector3 localPosition, string text)
 	{
 		GameObject go = Obj(name, parent, localPosition);

@@ -129,10 +129,6 @@ public class MainGame : Framework.SingletonBehaviour<MainGame>
 		m_loadingScreen.Show();
 		yield return Application.LoadLevelAsync(sceneName);
 		m_loadingScreen.Hide();
-
-		// The new scene has its own SoundManager.
-		MusicVolume = m_musicVolume;
-		SoundVolume = m_soundVolume;
 	}
 
 	public void StartNewGame(string sceneName)

@@ -145,7 +145,7 @@ public class SoundManager : Framework.SingletonBehaviour<SoundManager>
 		{
 			foreach (AudioSource source in FindObjectsOfType(typeof(AudioSource)))
 			{
-				if (source.transform.parent != transform)
+				if (!m_channels.Exists(channel => channel.m_source == source))
 				{
 					source.Stop();
 				}

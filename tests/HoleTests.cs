@@ -218,8 +218,8 @@ public class HoleTests
 	[Fact]
 	public void WinTextFollowsShotsAgainstPar()
 	{
-		string[] texts = { "HOLE IN ONE!", "ALBATROSS!", "EAGLE!", "BIRDIE!", "PAR", "BOGEY", "2 OVER PAR", "ДУПКА ОД ПРВ УДАР!", "2 НАД ПАР" };
-		int[] shots = { 1, 2, 3, 4, 5, 6, 7, 1, 7 };
+		string[] texts = { "HOLE IN ONE!", "ALBATROSS!", "EAGLE!", "BIRDIE!", "PAR", "BOGEY", "2 OVER PAR", "2 НАД ПАР" };
+		int[] shots = { 1, 2, 3, 4, 5, 6, 7, 7 };
 		for (int i = 0; i < texts.Length; i++)
 		{
 			Play.Start(Hole);

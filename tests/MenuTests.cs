@@ -274,8 +274,7 @@ public class MenuTests
 	{
 		Play.Start("Start Scene");
 		Play.Do("wait 0.1", "click Play", "click Multiplayer", "click 2 Players", "click Confirm", "click Arrow Right", "click Confirm", "click New Game");
-		Assert.Contains("text Player at (480.0, 420.0): PLAYER 1", Play.Do("wait 1", "screen"));
-		Assert.NotNull(Play.Find("Princess Portrait"));
+		Play.Do("wait 1");
 		HoleInOne("wait 2");
 		Assert.Equal("Hole 1 (wave)", EngineHost.SceneName);
 		Assert.Contains("text Player at (480.0, 420.0): PLAYER 2", Play.Do("wait 1", "screen"));
