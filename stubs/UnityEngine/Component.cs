@@ -20,13 +20,9 @@ namespace UnityEngine
 		public Renderer renderer { get { return m_gameObject.renderer; } }
 		public AudioSource audio { get { return m_gameObject.audio; } }
 		public ParticleEmitter particleEmitter { get { return m_gameObject.particleEmitter; } }
-		public Camera camera { get { return m_gameObject.camera; } }
-		public Light light { get { return m_gameObject.light; } }
 
 		public T GetComponent<T>() where T : Component { return m_gameObject.GetComponent<T>(); }
-		public Component GetComponent( Type type ) { return m_gameObject.GetComponent( type ); }
 		public T GetComponentInChildren<T>() where T : Component { return m_gameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() where T : Component { return m_gameObject.GetComponentsInChildren<T>(); }
 
 		public void SendMessage( string methodName ) { m_gameObject.SendMessage( methodName ); }
 		public void SendMessage( string methodName, object value ) { m_gameObject.SendMessage( methodName, value ); }
@@ -73,6 +69,5 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		internal bool m_done;
-		public bool isDone { get { return m_done; } }
 	}
 }

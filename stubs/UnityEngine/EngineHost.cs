@@ -105,7 +105,6 @@ namespace UnityEngine
 			Send( "Update" );
 			foreach( Coroutine c in s_routines.ToArray() )
 				if( !c.m_done && c.m_frame < Time.frameCount && Ready( c.m_wait ) ) Resume( c );
-			Send( "LateUpdate" );
 			Flush();
 			if( s_nextScene != null )
 			{

@@ -9,14 +9,10 @@ namespace UnityEngine
 		public const float Infinity = float.PositiveInfinity;
 		public const float Deg2Rad = PI / 180.0f;
 		public const float Rad2Deg = 180.0f / PI;
-		public const float Epsilon = float.Epsilon;
 
 		public static float Abs( float f ) { return Math.Abs( f ); }
-		public static int Abs( int i ) { return Math.Abs( i ); }
 		public static float Sqrt( float f ) { return (float)Math.Sqrt( f ); }
 		public static float Pow( float f, float p ) { return (float)Math.Pow( f, p ); }
-		public static float Log( float f ) { return (float)Math.Log( f ); }
-		public static float Log( float f, float b ) { return (float)Math.Log( f, b ); }
 		public static float Log10( float f ) { return (float)Math.Log10( f ); }
 		public static float Round( float f ) { return (float)Math.Round( f, MidpointRounding.ToEven ); }
 		public static float Sin( float f ) { return (float)Math.Sin( f ); }
@@ -24,25 +20,21 @@ namespace UnityEngine
 		public static float Acos( float f ) { return (float)Math.Acos( f ); }
 		public static float Atan2( float y, float x ) { return (float)Math.Atan2( y, x ); }
 		public static float Min( float a, float b ) { return a < b ? a : b; }
-		public static int Min( int a, int b ) { return a < b ? a : b; }
 		public static float Max( float a, float b ) { return a > b ? a : b; }
 		public static int Max( int a, int b ) { return a > b ? a : b; }
 		public static float Sign( float f ) { return f >= 0.0f ? 1.0f : -1.0f; }
 		public static int RoundToInt( float f ) { return (int)Math.Round( f, MidpointRounding.ToEven ); }
-		public static int FloorToInt( float f ) { return (int)Math.Floor( f ); }
 		public static float Clamp01( float f ) { return Clamp( f, 0.0f, 1.0f ); }
 		public static float Clamp( float f, float min, float max ) { return f < min ? min : ( f > max ? max : f ); }
 		public static int Clamp( int i, int min, int max ) { return i < min ? min : ( i > max ? max : i ); }
 		public static float Lerp( float a, float b, float t ) { return a + ( b - a ) * Clamp01( t ); }
 		public static float MoveTowards( float a, float b, float maxDelta ) { return Abs( b - a ) <= maxDelta ? b : a + Sign( b - a ) * maxDelta; }
-		public static bool Approximately( float a, float b ) { return Abs( a - b ) < 1e-6f * Max( 1.0f, Max( Abs( a ), Abs( b ) ) ); }
 	}
 
 	public static class Random
 	{
 		static System.Random s_random = new System.Random();
 
-		public static float value { get { return (float)s_random.NextDouble(); } }
 		// Floats: min and max both inclusive; ints: max exclusive.
 		public static float Range( float min, float max ) { return min + (float)s_random.NextDouble() * ( max - min ); }
 		public static int Range( int min, int max ) { return max <= min ? min : s_random.Next( min, max ); }
@@ -57,15 +49,12 @@ namespace UnityEngine
 		public static Vector2 zero { get { return new Vector2( 0, 0 ); } }
 		public float sqrMagnitude { get { return x * x + y * y; } }
 		public float magnitude { get { return Mathf.Sqrt( sqrMagnitude ); } }
-		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public static float Dot( Vector2 a, Vector2 b ) { return a.x * b.x + a.y * b.y; }
 
 		public static Vector2 operator +( Vector2 a, Vector2 b ) { return new Vector2( a.x + b.x, a.y + b.y ); }
 		public static Vector2 operator -( Vector2 a, Vector2 b ) { return new Vector2( a.x - b.x, a.y - b.y ); }
-		public static Vector2 operator -( Vector2 a ) { return new Vector2( -a.x, -a.y ); }
 		public static Vector2 operator *( Vector2 a, float d ) { return new Vector2( a.x * d, a.y * d ); }
 		public static Vector2 operator *( float d, Vector2 a ) { return new Vector2( a.x * d, a.y * d ); }
-		public static Vector2 operator /( Vector2 a, float d ) { return new Vector2( a.x / d, a.y / d ); }
 		public static bool operator ==( Vector2 a, Vector2 b ) { return ( a - b ).sqrMagnitude < 1e-10f; }
 		public static bool operator !=( Vector2 a, Vector2 b ) { return !( a == b ); }
 		public static implicit operator Vector3( Vector2 v ) { return new Vector3( v.x, v.y, 0 ); }
@@ -90,12 +79,6 @@ namespace UnityEngine
 		public static Vector3 forward { get { return new Vector3( 0, 0, 1 ); } }
 		public static Vector3 right { get { return new Vector3( 1, 0, 0 ); } }
 
-		public float this[int i]
-		{
-			get { return i == 0 ? x : ( i == 1 ? y : z ); }
-			set { if( i == 0 ) x = value; else if( i == 1 ) y = value; else z = value; }
-		}
-
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public float magnitude { get { return Mathf.Sqrt( sqrMagnitude ); } }
 		public Vector3 normalized { get { float m = magnitude; return m > kEpsilon ? this / m : zero; } }
@@ -108,8 +91,6 @@ namespace UnityEngine
 		public static Vector3 Scale( Vector3 a, Vector3 b ) { return new Vector3( a.x * b.x, a.y * b.y, a.z * b.z ); }
 		public static Vector3 Min( Vector3 a, Vector3 b ) { return new Vector3( Mathf.Min( a.x, b.x ), Mathf.Min( a.y, b.y ), Mathf.Min( a.z, b.z ) ); }
 		public static Vector3 Max( Vector3 a, Vector3 b ) { return new Vector3( Mathf.Max( a.x, b.x ), Mathf.Max( a.y, b.y ), Mathf.Max( a.z, b.z ) ); }
-		public static float Distance( Vector3 a, Vector3 b ) { return ( a - b ).magnitude; }
-		public static Vector3 Project( Vector3 v, Vector3 onNormal ) { float d = Dot( onNormal, onNormal ); return d < kEpsilon ? zero : onNormal * Dot( v, onNormal ) / d; }
 
 		// Degrees between the two directions.
 		public static float Angle( Vector3 a, Vector3 b )
@@ -248,8 +229,6 @@ namespace UnityEngine
 			return new Quaternion( a.x + ( b.x - a.x ) * t, a.y + ( b.y - a.y ) * t, a.z + ( b.z - a.z ) * t, a.w + ( b.w - a.w ) * t ).Normalized();
 		}
 
-		public static Quaternion Slerp( Quaternion a, Quaternion b, float t ) { return Lerp( a, b, t ); }
-
 		public static Quaternion Inverse( Quaternion q ) { return new Quaternion( -q.x, -q.y, -q.z, q.w ); }
 
 		public static Quaternion operator *( Quaternion a, Quaternion b )
@@ -268,31 +247,22 @@ namespace UnityEngine
 			return v + q.w * t + Vector3.Cross( u, t );
 		}
 
-		public static bool operator ==( Quaternion a, Quaternion b ) { return Dot( a, b ) > 0.999999f; }
-		public static bool operator !=( Quaternion a, Quaternion b ) { return !( a == b ); }
-		public override bool Equals( object o ) { return o is Quaternion && this == (Quaternion)o; }
-		public override int GetHashCode() { return x.GetHashCode() ^ ( y.GetHashCode() << 2 ) ^ ( z.GetHashCode() >> 2 ) ^ ( w.GetHashCode() >> 1 ); }
-		public override string ToString() { return eulerAngles.ToString(); }
 	}
 
-	// Translation, rotation and scale only: the one use is TRS followed by MultiplyPoint.
+	// Rotation and scale only: the one use is TRS times a direction.
 	public struct Matrix4x4
 	{
-		Vector3 m_position;
 		Quaternion m_rotation;
 		Vector3 m_scale;
 
 		public static Matrix4x4 TRS( Vector3 pos, Quaternion q, Vector3 s )
 		{
 			Matrix4x4 m = new Matrix4x4();
-			m.m_position = pos;
 			m.m_rotation = q;
 			m.m_scale = s;
 			return m;
 		}
 
-		public Vector3 MultiplyPoint( Vector3 v ) { return m_position + m_rotation * Vector3.Scale( m_scale, v ); }
-		public Vector3 MultiplyPoint3x4( Vector3 v ) { return MultiplyPoint( v ); }
 		public Vector3 MultiplyVector( Vector3 v ) { return m_rotation * Vector3.Scale( m_scale, v ); }
 		// Unity multiplies through Vector4, whose w is 0 for a Vector3: a direction, not moved.
 		public static Vector3 operator *( Matrix4x4 m, Vector3 v ) { return m.MultiplyVector( v ); }
@@ -303,23 +273,8 @@ namespace UnityEngine
 		public float r, g, b, a;
 
 		public Color( float r, float g, float b, float a ) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color( float r, float g, float b ) : this( r, g, b, 1.0f ) { }
 
 		public static Color white { get { return new Color( 1, 1, 1, 1 ); } }
-		public static Color black { get { return new Color( 0, 0, 0, 1 ); } }
-		public static Color clear { get { return new Color( 0, 0, 0, 0 ); } }
-
-		public static Color Lerp( Color x, Color y, float t )
-		{
-			t = Mathf.Clamp01( t );
-			return new Color( x.r + ( y.r - x.r ) * t, x.g + ( y.g - x.g ) * t, x.b + ( y.b - x.b ) * t, x.a + ( y.a - x.a ) * t );
-		}
-
-		public static bool operator ==( Color x, Color y ) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
-		public static bool operator !=( Color x, Color y ) { return !( x == y ); }
-		public override bool Equals( object o ) { return o is Color && this == (Color)o; }
-		public override int GetHashCode() { return r.GetHashCode() ^ g.GetHashCode() ^ b.GetHashCode() ^ a.GetHashCode(); }
-		public override string ToString() { return string.Format( "RGBA({0:F2}, {1:F2}, {2:F2}, {3:F2})", r, g, b, a ); }
 	}
 
 	public struct Ray
@@ -330,9 +285,8 @@ namespace UnityEngine
 		public Ray( Vector3 origin, Vector3 direction ) { m_origin = origin; m_direction = direction.normalized; }
 
 		public Vector3 origin { get { return m_origin; } set { m_origin = value; } }
-		public Vector3 direction { get { return m_direction; } set { m_direction = value.normalized; } }
+		public Vector3 direction { get { return m_direction; } }
 		public Vector3 GetPoint( float distance ) { return m_origin + m_direction * distance; }
-		public override string ToString() { return "Origin: " + m_origin + ", Dir: " + m_direction; }
 	}
 
 	public struct Bounds
@@ -342,44 +296,7 @@ namespace UnityEngine
 
 		public Bounds( Vector3 center, Vector3 size ) { this.center = center; extents = size * 0.5f; }
 
-		public Vector3 size { get { return extents * 2.0f; } set { extents = value * 0.5f; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
-
-		public bool Contains( Vector3 p )
-		{
-			Vector3 lo = min, hi = max;
-			return p.x >= lo.x && p.x <= hi.x && p.y >= lo.y && p.y <= hi.y && p.z >= lo.z && p.z <= hi.z;
-		}
-
-		public bool Intersects( Bounds o )
-		{
-			return min.x <= o.max.x && max.x >= o.min.x && min.y <= o.max.y && max.y >= o.min.y && min.z <= o.max.z && max.z >= o.min.z;
-		}
-
-		// Slab test; distance along the ray to the entry point (0 when the origin is inside).
-		public bool IntersectRay( Ray ray, out float distance )
-		{
-			float tmin = 0.0f, tmax = float.MaxValue;
-			Vector3 o = ray.origin, d = ray.direction, lo = min, hi = max;
-			distance = 0.0f;
-			for( int i = 0; i < 3; i++ )
-			{
-				if( Mathf.Abs( d[i] ) < 1e-8f )
-				{
-					if( o[i] < lo[i] || o[i] > hi[i] ) return false;
-					continue;
-				}
-				float t1 = ( lo[i] - o[i] ) / d[i], t2 = ( hi[i] - o[i] ) / d[i];
-				if( t1 > t2 ) { float t = t1; t1 = t2; t2 = t; }
-				tmin = Mathf.Max( tmin, t1 );
-				tmax = Mathf.Min( tmax, t2 );
-				if( tmin > tmax ) return false;
-			}
-			distance = tmin;
-			return true;
-		}
-
-		public override string ToString() { return "Center: " + center + ", Extents: " + extents; }
 	}
 }

@@ -117,7 +117,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		Material[] m_materials = new Material[1];
 
 		public Material sharedMaterial

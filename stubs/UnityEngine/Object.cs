@@ -35,7 +35,6 @@ namespace UnityEngine
 		static bool IsNull( Object o ) { return (object)o == null || o.m_destroyed; }
 		public static bool operator ==( Object a, Object b ) { return IsNull( a ) ? IsNull( b ) : (object)a == (object)b; }
 		public static bool operator !=( Object a, Object b ) { return !( a == b ); }
-		public static implicit operator bool( Object o ) { return !IsNull( o ); }
 	}
 
 	public sealed class GameObject : Object
@@ -71,8 +70,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
 
 		public T GetComponent<T>() where T : Component { return (T)GetComponent( typeof( T ) ); }
 		public Component GetComponent( Type type )

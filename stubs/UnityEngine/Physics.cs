@@ -32,7 +32,7 @@ namespace UnityEngine
 	// Shapes are axis-aligned in world space: rotation is ignored, lossyScale applied.
 	public abstract class Collider : Component
 	{
-		public bool enabled = true, isTrigger;
+		public bool isTrigger;
 		public PhysicMaterial sharedMaterial;
 
 		public abstract Bounds bounds { get; }
@@ -61,20 +61,18 @@ namespace UnityEngine
 			hit.collider = this;
 			return true;
 		}
-
-		protected Vector3 WorldCenter( Vector3 center ) { return transform.position + Vector3.Scale( center, transform.lossyScale ); }
 	}
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center, size = Vector3.one;
+		public Vector3 size = Vector3.one;
 
 		public override Bounds bounds
 		{
 			get
 			{
 				Vector3 s = Vector3.Scale( size, transform.lossyScale );
-				return new Bounds( WorldCenter( center ), new Vector3( Mathf.Abs( s.x ), Mathf.Abs( s.y ), Mathf.Abs( s.z ) ) );
+				return new Bounds( transform.position, new Vector3( Mathf.Abs( s.x ), Mathf.Abs( s.y ), Mathf.Abs( s.z ) ) );
 			}
 		}
 
@@ -104,7 +102,6 @@ namespace UnityEngine
 
 	public class SphereCollider : Collider
 	{
-		public Vector3 center;
 		public float radius = 0.5f;
 
 		// The radius is scaled by the largest axis.
@@ -114,7 +111,7 @@ namespace UnityEngine
 			{
 				Vector3 s = transform.lossyScale;
 				float d = 2.0f * radius * Mathf.Max( Mathf.Max( Mathf.Abs( s.x ), Mathf.Abs( s.y ) ), Mathf.Abs( s.z ) );
-				return new Bounds( WorldCenter( center ), new Vector3( d, d, d ) );
+				return new Bounds( transform.position, new Vector3( d, d, d ) );
 			}
 		}
 
@@ -213,7 +210,7 @@ namespace UnityEngine
 		{
 			List<Collider> all = new List<Collider>();
 			foreach( Collider c in Object.FindObjectsOfType( typeof( Collider ) ) )
-				if( c.enabled ) all.Add( c );
+				all.Add( c );
 			return all;
 		}
 

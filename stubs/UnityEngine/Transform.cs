@@ -49,7 +49,6 @@ namespace UnityEngine
 			get { return m_parent != null ? m_parent.rotation * localRotation : localRotation; }
 			set { localRotation = m_parent != null ? Quaternion.Inverse( m_parent.rotation ) * value : value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler( value ); } }
 		public Vector3 lossyScale { get { return m_parent != null ? Vector3.Scale( m_parent.lossyScale, localScale ) : localScale; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
