@@ -195,7 +195,7 @@ public static class Commands
 			{
 				if (src.isPlaying)
 				{
-					output.WriteLine("sound " + go.name + ": " + (src.clip != null ? src.clip.name : "") + " volume " + src.volume.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+					output.WriteLine("sound " + go.name + ": " + (src.clip != null ? src.clip.name : "") + (src.mute ? " muted" : " volume " + src.volume.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)));
 				}
 			}
 		}

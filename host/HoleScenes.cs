@@ -37,6 +37,12 @@ public static class HoleScenes
 		course.m_ballPositions = new Transform[] { SceneKit.Obj("Tee Left", world, new Vector3(-0.5f, 0.105f, 0)).transform, SceneKit.Obj("Tee Right", world, new Vector3(0.5f, 0.105f, 0)).transform };
 		course.m_holeCatcher = Box("Hole", world, new Vector3(0, 0.05f, 4), new Vector3(2.6f, 0.2f, 1), null, true).transform;
 		course.m_holeCatcher.gameObject.AddComponent<HoleScript>();
+		course.m_holeCatcher.gameObject.AddComponent<Cup>();
+		int number = System.Array.IndexOf(MenuScenes.Holes, scene);
+		if (number >= 0)
+		{
+			course.m_par = MenuScenes.Pars[number] - '0';
+		}
 		course.m_aerialCameraPosition = SceneKit.Obj("Aerial View", world, new Vector3(0, 6, -2)).transform;
 		course.m_music = SceneKit.Sound("Course Music", 60);
 		course.m_flyOverAnimation = SceneKit.Clip("Fly Over", 4);
@@ -106,6 +112,8 @@ public static class HoleScenes
 		ssc.m_ringTransform = SceneKit.Obj("Ring", ring.gameObject, Vector3.zero).transform;
 		ssc.m_pointerTransform = guide.transform;
 		ssc.m_pointer = pointer;
+		// a full pull hits about as hard as a full flick of the power ball
+		ssc.m_maxPutterForce = 10;
 
 		// the camera: an anchor that follows the ball, the turning rig and the camera behind it
 		GameObject anchor = SceneKit.Obj("Camera Anchor", null, ball.transform.position);
@@ -166,7 +174,10 @@ public static class HoleScenes
 
 		// the pause menu and its replay-tee-shot dialog, in front of the HUD
 		GameObject menu = SceneKit.Obj("Pause Menu", gui, new Vector3(0, 0, -10));
-		menu.AddComponent<InGameMenuRoot>().m_restartButton = SceneKit.Button<ResetButtonScript>("Restart", menu, 0, 40).gameObject;
+		// Restart and Replay Tee Shot share the object the menu hides in championship and multiplayer
+		GameObject restarts = SceneKit.Obj("Restart Buttons", menu, Vector3.zero);
+		menu.AddComponent<InGameMenuRoot>().m_restartButton = restarts;
+		SceneKit.Button<ResetButtonScript>("Restart", restarts, 0, 40);
 		GameObject dialog = SceneKit.Obj("Replay Dialog", gui, new Vector3(0, 0, -20));
 		dialog.AddComponent<StartObjectAsInactive>();
 		ReplayTeeShotGUIReaction replay = dialog.AddComponent<ReplayTeeShotGUIReaction>();
@@ -174,7 +185,7 @@ public static class HoleScenes
 		replay.m_yesButton = Button("Yes", dialog, -120, -200, replay);
 		replay.m_noButton = Button("No", dialog, 120, -200, replay);
 		SceneKit.Button<InGameMenuToggle>("Resume", menu, 0, 120).m_inGameMenu = menu;
-		SceneKit.Button<ToggleObjectReaction>("Replay Tee Shot", menu, 0, -40).m_targetObject = dialog;
+		SceneKit.Button<ToggleObjectReaction>("Replay Tee Shot", restarts, 0, -40).m_targetObject = dialog;
 		SceneKit.Button<QuitLevelReaction>("Quit", menu, 0, -120);
 		InGameMenuToggle pause = SceneKit.Button<InGameMenuToggle>("Pause", gui, -420, 280);
 		pause.m_inGameMenu = menu;

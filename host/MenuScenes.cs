@@ -9,7 +9,7 @@ public static class MenuScenes
 	static readonly int[][] s_courseHoles = { new int[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 }, new int[] { 10, 11, 12, 13, 14, 15, 16, 18, 23 }, new int[] { 19, 20, 21, 22, 17, 24 } };
 	static readonly string[] s_courseNames = { "Japan", "World", "Bonus" };
 	// par of holes 1 to 24
-	const string Pars = "233343434343443534344345";
+	public const string Pars = "233343434343443534344345";
 
 	public static void Register()
 	{
@@ -47,6 +47,7 @@ public static class MenuScenes
 	static LoadingScreen LoadingScreen(GameObject parent, bool shown)
 	{
 		GameObject go = SceneKit.Text("Loading Screen", parent, new Vector3(0, 0, -40), "LOADING");
+		go.AddComponent<LocalizedAsset>().m_tag = "LOADING";
 		LoadingScreen ls = go.AddComponent<LoadingScreen>();
 		ls.m_golfBalls = new GameObject[3];
 		for (int i = 0; i < 3; i++)
@@ -97,7 +98,6 @@ public static class MenuScenes
 		MainGame main = mg.AddComponent<MainGame>();
 		GameObject mgRoot = SceneKit.Obj("MainGame GUI Root", mg, new Vector3(0, 0, -50));
 		main.m_loadingScreen = LoadingScreen(mgRoot, false);
-		main.m_loadingScreen.gameObject.AddComponent<LocalizedAsset>().m_tag = "LOADING";
 		GameObject unlock = SceneKit.Text("Hole Unlocked", mgRoot, new Vector3(0, 100, 0), "NEW HOLE UNLOCKED!");
 		main.m_holeUnlockUI = unlock.AddComponent<HoleUnlockUI>();
 		Animation anim = unlock.AddComponent<Animation>();

@@ -179,15 +179,16 @@ public class CameraController : MonoBehaviour
 
                     // eulerAngles.x runs 0–360. Here 0–180 is pitch down and 180–360 is pitch up.
                     // Further pitch is blocked past 30° down or 30° up (330).
-                    if (transform.rotation.eulerAngles.x > 30.0f)
+                    float pitch = Quaternion.LookRotation(m_startDirection).eulerAngles.x;
+                    if (pitch > 30.0f)
                     {
-                        if (transform.rotation.eulerAngles.x < 180 && difference.y > 0)
+                        if (pitch < 180 && difference.y > 0)
                             xRot = Quaternion.identity;
                     }
 
-                    if (transform.rotation.eulerAngles.x < 330.0f)
+                    if (pitch < 330.0f)
                     {
-                        if (transform.rotation.eulerAngles.x > 180 && difference.y < 0)
+                        if (pitch > 180 && difference.y < 0)
                             xRot = Quaternion.identity;
                     }
 

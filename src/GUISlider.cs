@@ -100,7 +100,6 @@ public class GUISlider: GUIElementBase {
 		{
 			float diff = m_restValue - m_value;
 			m_value = m_value + 10.0f * diff * Time.deltaTime;
-			m_restValue = m_value;
 			SetMarkerPosition(m_value);
 		}
 		

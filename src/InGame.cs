@@ -468,6 +468,7 @@ public class InGame : SingletonBehaviour<InGame>
             InGameGUI.Instance.m_OOBText.SetActiveRecursively(false);
             m_activeBall.SetPosition(m_lastSafePositionForBall);
             m_numShots++; // Penalty.
+            m_OOBTimer.StopTimer();
         }
         if (!m_wasOnTheTee || !m_outOfBounds)
         {

@@ -127,7 +127,8 @@ public class MainGame : Framework.SingletonBehaviour<MainGame>
 	IEnumerator DoLoadScene(string sceneName)
 	{
 		m_loadingScreen.Show();
-		yield return Application.LoadLevelAsync(sceneName);
+		// The menu comes in by way of the "Loading" scene, which loads it in turn.
+		yield return Application.LoadLevelAsync(sceneName == "Start Scene" ? "Loading" : sceneName);
 		m_loadingScreen.Hide();
 	}
 
@@ -200,6 +201,23 @@ public class MainGame : Framework.SingletonBehaviour<MainGame>
 			m_activePlayer = 0;
 
 			string nextHole = details.GetNextHole();
+			if (nextHole == null)
+			{
+				// Last hole of the course: the below-par check, then on to the next course.
+				if (m_gameMode == GameMode.Championship)
+				{
+					int par = 0;
+					foreach (int holePar in details.GetParsOfActiveCourse())
+						par += holePar;
+
+					if (m_totals[0] < par)
+						AchievementManager.Instance.ScoredBelowPar(details.m_activeCourse);
+				}
+
+				nextHole = details.GetFirstHoleOfNextCourse();
+				m_totals = new int[4];
+			}
+
 			if (nextHole != null)
 			{
 				details.SetActiveHole(nextHole);
@@ -208,17 +226,8 @@ public class MainGame : Framework.SingletonBehaviour<MainGame>
 				return;
 			}
 
-			// Last hole played.
+			// Last course played.
 			PlayerPrefs.SetInt(GetGameModeString().ToLower() + "GameSaved", 0);
-			if (m_gameMode == GameMode.Championship)
-			{
-				int par = 0;
-				foreach (int holePar in details.GetParsOfActiveCourse())
-					par += holePar;
-
-				if (m_totals[0] < par)
-					AchievementManager.Instance.ScoredBelowPar(details.m_activeCourse);
-			}
 		}
 
 		LoadScene("Start Scene");

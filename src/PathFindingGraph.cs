@@ -367,7 +367,7 @@ class PathFindingGraph
 				{
 					endNodeRecord.costSoFar = endNodeCost;
 					endNodeRecord.bridge = connectedNode;
-					endNodeRecord.estimatedTotalCost = endNodeHeuristic;
+					endNodeRecord.estimatedTotalCost = endNodeCost + endNodeHeuristic;
 					
 					if( !open.Contains( endNode2 ) )
 					{

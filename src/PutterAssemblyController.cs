@@ -130,6 +130,7 @@ public class PutterAssemblyController : MonoBehaviour
 		m_shotForce = force;
 		m_swinging = false;
 		m_onFollowThrough = true;
+		Framework.SingletonBehaviour<InGame>.Instance.MakeShot (m_shotForce);
 	}
 
 	void HitBall(Vector3 force)

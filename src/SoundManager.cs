@@ -54,7 +54,7 @@ public class SoundManager : Framework.SingletonBehaviour<SoundManager>
 
 	void SetVolume(AudioChannel channel)
 	{
-		channel.m_source.volume = m_muted ? 0.0f : channel.m_volume * (channel.m_music ? m_musicLevel : m_soundLevel);
+		channel.m_source.volume = channel.m_volume * (channel.m_music ? m_musicLevel : m_soundLevel);
 	}
 
 	AudioChannel Play(AudioClip clip, Vector3 position, float volume, bool music)
@@ -69,6 +69,7 @@ public class SoundManager : Framework.SingletonBehaviour<SoundManager>
 		channel.m_source = source.AddComponent<AudioSource>();
 		channel.m_source.clip = clip;
 		channel.m_source.loop = music;
+		channel.m_source.mute = m_muted;
 		channel.m_music = music;
 		channel.m_volume = volume;
 		channel.m_targetVolume = volume;
@@ -117,14 +118,22 @@ public class SoundManager : Framework.SingletonBehaviour<SoundManager>
 
 	public void MuteAllSounds()
 	{
-		m_muted = true;
-		m_channels.ForEach(SetVolume);
+		SetMuted(true);
 	}
 
 	public void UnmuteAllSounds()
 	{
-		m_muted = false;
-		m_channels.ForEach(SetVolume);
+		SetMuted(false);
+	}
+
+	// Every source in the scene: the ones played here and the others (the rolling ball, the course pieces).
+	void SetMuted(bool muted)
+	{
+		m_muted = muted;
+		foreach (AudioSource source in FindObjectsOfType(typeof(AudioSource)))
+		{
+			source.mute = muted;
+		}
 	}
 
 	/// <summary>

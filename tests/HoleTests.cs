@@ -30,6 +30,13 @@ public class HoleTests
 		return Play.Find("Ball").transform.position;
 	}
 
+	// turns the view and the putter to this aim, as InGame does at the first shot, without its random offset
+	static void Aim(Vector3 direction)
+	{
+		Play.Find("Camera Rig").GetComponent<CameraController>().SetNewOrientation(direction);
+		Play.Find("Putter").GetComponent<PutterAssemblyController>().SetNewRotationDirection(direction);
+	}
+
 	[Fact]
 	public void Job13_TurnBoardThenFlyOverSkippedByClickThenFirstShot()
 	{
@@ -45,18 +52,22 @@ public class HoleTests
 		Assert.Equal("2", Text("Par"));
 		Assert.Equal("BIG WAVE", Text("Hole Name"));
 		Assert.Equal("FOLLOW THE CURVE OF THE WAVE DOWN TO THE CUP.", Text("Information"));
+		Tee(Hole, "Ball");
+		Assert.Equal("2", Text("Par"));
 	}
 
 	[Fact]
-	public void Job14_TeeSliderPutsBallInThreePlaces()
+	public void Job14_TeeSliderPutsBallInThreePlacesAndItsKnobRestsThere()
 	{
 		Tee(Hole, "Ball");
-		Play.Do("press Tee Slider Knob", "drag -80 0 4");
-		Assert.Equal(-0.5f, Ball().x, 3);
-		Play.Do("drag 130 0 4");
-		Assert.Equal(0.5f, Ball().x, 3);
-		Play.Do("drag -40 0 4", "up");
-		Assert.Equal(0f, Ball().x, 3);
+		float[] drags = { -80, 180, -90 };
+		float[] balls = { -0.5f, 0.5f, 0 };
+		for (int i = 0; i < 3; i++)
+		{
+			string s = Play.Do("press Tee Slider Knob", "drag " + drags[i] + " 0 4", "up", "wait 1", "screen");
+			Assert.Equal(balls[i], Ball().x, 3);
+			Assert.Contains("button Tee Slider Knob at (" + (480 + balls[i] * 200) + ".0, 50.0)", s);
+		}
 	}
 
 	[Fact]
@@ -76,6 +87,9 @@ public class HoleTests
 		Assert.True(Play.Find("Camera Anchor").transform.position.y > 5);
 		Play.Do("click Camera", "wait 2");
 		Assert.True(Play.Find("Camera Anchor").transform.position.y < 1);
+		Vector3 aim = Play.Find("Putter").transform.forward;
+		Play.Do("move 480 550", "down", "drag 0 -200 5", "up", "wait 3");
+		Assert.True(Vector3.Angle(aim, Play.Find("Putter").transform.forward) < 30);
 	}
 
 	[Fact]
@@ -98,24 +112,29 @@ public class HoleTests
 	}
 
 	[Fact]
-	public void Job17_OutOfBoundsShowsMessageAddsPenaltyAndReturnsBall()
+	public void Job17_OutOfBoundsShowsMessageAddsPenaltyAndReturnsBallOnce()
 	{
 		Tee(Hole, "Ball");
-		Play.Do("move 480 400", "down", "drag -90 0 9", "up", "wait 2");
-		Play.Do(Putt);
+		// a slow putt that stops in the water before the out-of-bounds timer runs out
+		Aim(new Vector3(-1, 0, 1));
+		Play.Do("press Power Ball", "drag 0 -180 10", "drag 0 240 5", "up");
 		Assert.Contains("OUT OF BOUNDS", Play.Do("wait 1", "screen"));
 		Play.Do("wait 3");
 		Assert.Null(Play.Find("Out Of Bounds"));
 		Assert.Equal(new Vector3(0, 0.105f, 0), Ball());
 		Assert.Equal("2", Text("Shots"));
 		Assert.NotNull(Play.Find("Tee Slider Knob"));
+		Play.Do(Putt);
+		Assert.Null(Play.Find("Tee Slider Knob"));
 	}
 
 	[Fact]
 	public void Job18_HoledBallCheersShowsWinTextSavesSubmitsAndGoesOn()
 	{
 		Tee("Start Scene", "Play", "Time Trial", "Confirm", "Hole 1", "Ball");
-		Play.Do(Putt);
+		// a hard putt straight at the cup: it runs on to the back wall unless the cup keeps it
+		Aim(Vector3.forward);
+		Play.Do("press Power Ball", "drag 0 -500 5", "drag 0 500 1", "up");
 		Assert.Contains("sound Sound: Cheer", Play.Do("wait 0.5", "screen"));
 		string won = Play.Do("wait 4", "screen");
 		Assert.Contains("Win Text at (480.0, 420.0): HOLE IN ONE!", won);
@@ -123,6 +142,8 @@ public class HoleTests
 		Play.Do("wait 7");
 		Assert.Equal(1, PlayerPrefs.GetInt(Hole + "_TimeTrial_score"));
 		Assert.Contains("submitted to board 860696", Play.Log);
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(Play.Log, "reported hole_in_one "));
+		Assert.DoesNotContain("two_holes_in_one", Play.Log);
 		Assert.Equal("Start Scene", EngineHost.SceneName);
 	}
 
@@ -138,17 +159,21 @@ public class HoleTests
 	}
 
 	[Fact]
-	public void Job20_PauseResumeRestartReplayTeeShotAndQuit()
+	public void Job20_PauseMutesResumeRestartReplayTeeShotAndQuit()
 	{
 		Tee("Start Scene", "Play", "Practice", "Confirm", "Hole 1", "Ball");
-		Assert.Contains("button Restart", Play.Do("click Pause", "screen"));
-		Assert.Equal(0, Time.timeScale);
-		Play.Do("click Resume");
-		Assert.Equal(1, Time.timeScale);
-		Assert.Null(Play.Find("Resume"));
 		foreach (string reset in new string[] { "Restart", "Replay Tee Shot" })
 		{
-			Play.Do("press Power Ball", "drag 0 -500 10", "drag 0 560 25", "up", "wait 5");
+			Play.Do("press Power Ball", "drag 0 -500 10", "drag 0 560 25", "up", "wait 0.5", "click Pause");
+			string paused = Play.Do("screen");
+			Assert.Contains("button " + reset, paused);
+			Assert.Contains("sound Ball: Ball Roll muted", paused);
+			Assert.DoesNotContain(" volume ", paused);
+			Assert.Equal(0, Time.timeScale);
+			Assert.Contains("sound Ball: Ball Roll volume", Play.Do("click Resume", "wait 0.1", "screen"));
+			Assert.Equal(1, Time.timeScale);
+			Assert.Null(Play.Find("Resume"));
+			Play.Do("wait 5");
 			Assert.NotEqual(0, Ball().z);
 			Play.Do("click Pause", "click " + reset, reset == "Restart" ? "" : "click Yes", "wait 1");
 			Assert.Equal(new Vector3(0, 0.105f, 0), Ball());
@@ -196,6 +221,9 @@ public class HoleTests
 		Play.Do("press Aiming Ring", "drag 0 -150 5", "wait 1");
 		Assert.True(Play.Find("Ring").transform.localScale.x < 0.5f);
 		Assert.Contains("Player Princess(Clone): hit", Play.Do("up", "wait 0.5", "screen"));
+		Play.Do("wait 4");
+		Assert.True(Ball().magnitude > 1);
+		Assert.Equal("1", Text("Shots"));
 		Tee(Hole, "Ball");
 		Play.Find("Old Putter").GetComponent<PutterController>().enabled = true;
 		Play.Do("press Power Ball", "drag 0 -500 10", "wait 0.2");
@@ -260,11 +288,15 @@ public class HoleTests
 	}
 
 	[Fact]
-	public void PauseMenuHasNoRestartInChampionshipOrMultiplayer()
+	public void PauseMenuHasNoRestartOrReplayInChampionshipOrMultiplayer()
 	{
 		Tee("Start Scene", "Play", "Championship", "Confirm", "New Game", "Ball");
-		Assert.DoesNotContain("button Restart", Play.Do("click Pause", "screen"));
+		string menu = Play.Do("click Pause", "screen");
+		Assert.DoesNotContain("button Restart", menu);
+		Assert.DoesNotContain("button Replay Tee Shot", menu);
 		Tee("Start Scene", "Play", "Multiplayer", "2 Players", "Confirm", "Arrow Right", "Confirm", "New Game", "Go", "Ball");
-		Assert.DoesNotContain("button Restart", Play.Do("click Pause", "screen"));
+		menu = Play.Do("click Pause", "screen");
+		Assert.DoesNotContain("button Restart", menu);
+		Assert.DoesNotContain("button Replay Tee Shot", menu);
 	}
 }

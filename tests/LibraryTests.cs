@@ -59,7 +59,7 @@ public class LibraryTests
 	}
 
 	[Fact]
-	public void Job29_PathCrossesThreeAreasTurningInTheOpenings()
+	public void Job29_PathCrossesThreeAreasTurningInTheOpeningsAndTakesTheShorterRoute()
 	{
 		PathFindingGraph g = new PathFindingGraph();
 		g.AddNode(Area(0, 0, 2, 2));
@@ -81,6 +81,20 @@ public class LibraryTests
 		Assert.True(c == new Vector3(2, 0, 2));
 		g.FindClosestPointOnGraph(new Vector3(1, 3, 1), out c);
 		Assert.True(c == new Vector3(1, 0, 1));
+
+		// two routes between end areas: a straight corridor, and a longer area whose centre lies nearer the end
+		g = new PathFindingGraph();
+		g.AddNode(Area(0, 0, 2, 2));
+		g.AddNode(Area(1.5f, 1.6f, 14, 3));
+		g.AddNode(Area(1.5f, 0.5f, 10.5f, 1.5f));
+		g.AddNode(Area(10, 0, 12, 2));
+		build = g.ConstructFromNodes();
+		while (build.MoveNext())
+		{
+		}
+		path.Clear();
+		Assert.True(g.FindPathFromPointToPoint(start, new Vector3(11.5f, 0, 1), ref path));
+		Assert.Equal(2, path.Count);
 	}
 
 	[Fact]
@@ -275,8 +289,8 @@ public class LibraryTests
 		Assert.Contains("Click volume 0.5", Play.Do("click Options", "screen"));
 		SoundManager.Instance.MuteAllSounds();
 		string s = Play.Do("screen");
-		Assert.Contains("Theme volume 0", s);
-		Assert.DoesNotContain("volume 0.", s);
+		Assert.Contains("Theme muted", s);
+		Assert.DoesNotContain(" volume ", s);
 		SoundManager.Instance.UnmuteAllSounds();
 		MainGame.Instance.MusicVolume = 0.4f;
 		Assert.Contains("Theme volume 0.1" + System.Environment.NewLine, Play.Do("wait 0.1", "screen"));

@@ -21,15 +21,16 @@ public class MenuTests
 		Play.Start("Startup");
 		EngineHost.SetPrefsFile(s_prefs);
 		Assert.Contains("button Macedonian", Play.Do("wait 1", "screen"));
-		Play.Do("click English", "wait 1");
+		Play.Do("click Macedonian", "wait 1");
 		Assert.Equal("Start Scene", EngineHost.SceneName);
 
+		// a later start shows its loading screen, in the chosen language, for the frame the menu loads in
 		Play.Start("Startup");
 		EngineHost.SetPrefsFile(s_prefs);
-		GameObject loading = EngineHost.SceneObjects.Find(go => go.name == "Loading Screen");
-		Assert.False(loading.active);
-		Assert.Contains("button Play at", Play.Do("wait 1", "screen"));
-		Assert.True(loading.active);
+		string s = Play.Do("wait 0.0333", "screen");
+		Assert.Contains("scene Startup", s);
+		Assert.Contains("text Loading Screen at (480.0, 320.0): ВЧИТУВАЊЕ", s);
+		Assert.Contains("button Play at", Play.Do("wait 0.0333", "screen"));
 		File.Delete(s_prefs);
 	}
 
@@ -248,7 +249,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job25_ChampionshipGoesHoleByHoleSavedAndResumedAfterARestart()
+	public void Job25_ChampionshipGoesHoleByHoleSavedResumedAndOnToTheNextCourse()
 	{
 		File.Delete(s_prefs);
 		Play.Start("Start Scene");
@@ -257,15 +258,20 @@ public class MenuTests
 		HoleInOne("wait 2");
 		Assert.Equal("Hole 2 (Fortune)", EngineHost.SceneName);
 		Assert.Equal(1, PlayerPrefs.GetInt("Japan_Hole 1 (wave)_Championship_score"));
+		Assert.Equal("Hole 2 (Fortune)", PlayerPrefs.GetString("championshipHole"));
 		Assert.Equal(1, PlayerPrefs.GetInt("championshipTotal0"));
 
+		// the save moved on to Japan's last hole, 25 shots in: par is 29
+		PlayerPrefs.SetString("championshipHole", "Hole 9 (Castle)");
+		PlayerPrefs.SetInt("championshipTotal0", 25);
 		Play.Start("Startup");
 		EngineHost.SetPrefsFile(s_prefs);
 		Play.Do("wait 1", "click English", "wait 1", "click Play", "click Championship", "click Confirm", "click Resume", "wait 1");
-		Assert.Equal("Hole 2 (Fortune)", EngineHost.SceneName);
-		HoleInOne("wait 2");
-		Assert.Equal("Hole 3 (Hot Spring)", EngineHost.SceneName);
-		Assert.Equal(2, PlayerPrefs.GetInt("championshipTotal0"));
+		Assert.Equal("Hole 9 (Castle)", EngineHost.SceneName);
+		Assert.Contains("reported below_par_finish", HoleInOne("wait 2"));
+		Assert.Equal("Hole 10 (Pyramid)", EngineHost.SceneName);
+		Assert.Equal("Hole 10 (Pyramid)", PlayerPrefs.GetString("championshipHole"));
+		Assert.Equal(0, PlayerPrefs.GetInt("championshipTotal0"));
 		File.Delete(s_prefs);
 	}
 
@@ -290,35 +296,43 @@ public class MenuTests
 	[Fact]
 	public void Job27_LoadingSceneAndMainGameShowTheLoadingScreenWhileLoading()
 	{
-		Play.Start("Loading");
-		Play.Do("wait 0.1");
-		Assert.Equal("Start Scene", EngineHost.SceneName);
-		string s = Play.Do("click Play", "click Practice", "click Confirm", "click Hole 1", "screen");
-		Assert.Contains("scene Hole 1 (wave)", s);
+		Play.Start("Start Scene");
+		string s = Play.Do("wait 0.1", "click Play", "click Practice", "click Confirm", "click Hole 1", "screen");
+		Assert.Contains("scene Start Scene", s);
 		Assert.Contains("text Loading Screen", s);
-		Assert.DoesNotContain("Loading Screen", Play.Do("wait 0.1", "screen"));
+		s = Play.Do("wait 0.0333", "screen");
+		Assert.Contains("scene Hole 1 (wave)", s);
+		Assert.DoesNotContain("Loading Screen", s);
+
+		// the way back to the menu goes through the "Loading" scene
+		s = Play.Do("click Ball", "wait 2", "click Pause", "click Quit", "wait 0.0333", "screen");
+		Assert.Contains("scene Loading", s);
+		Assert.Contains("text Loading Screen", s);
+		s = Play.Do("wait 0.0333", "screen");
+		Assert.Contains("scene Start Scene", s);
+		Assert.Contains("button Hole 1 at", s);
 	}
 
 	[Fact]
-	public void LastHoleEndsTheGameWithBelowParCheckOnlyInChampionship()
+	public void CourseEndsWithBelowParCheckOnItsOwnParsOnlyInChampionshipAndTheLastCourseEndsTheGame()
 	{
 		Play.Start("Start Scene");
 		Play.Do("wait 0.1");
 		MainGame main = MainGame.Instance;
-		PlayerPrefs.SetInt("championshipGameSaved", 1);
-		PlayerPrefs.SetString("championshipHole", "Hole 9 (Castle)");
 		PlayerPrefs.SetInt("championshipPlayers", 1);
-		// resumed with 25 and 26 shots, then new games of two players and of one, 3 shots a hole: par is 29
-		int[] totals = { 25, 26, -1, -1 };
-		bool[] below = { true, false, false, true };
-		for (int i = 0; i < 4; i++)
+		// Japan (par 29) with 25 + 3; World (par 34) with 29 + 3, not below Japan's par; a two-player game on the Bonus course's last hole, 3 shots of par 5
+		string[] holes = { "Hole 9 (Castle)", "Hole 23 (Sumo)", "Hole 24 (Ice)" };
+		int[] totals = { 25, 29, -1 };
+		string[] next = { "Hole 10 (Pyramid)", "Hole 22 (Okinawa)", "Loading" };
+		for (int i = 0; i < 3; i++)
 		{
 			main.SetGameMode(i == 2 ? MainGame.GameMode.Multiplayer : MainGame.GameMode.Championship);
 			main.m_numberOfPlayers = i == 2 ? 2 : 1;
+			PlayerPrefs.SetString("championshipHole", holes[i]);
 			PlayerPrefs.SetInt("championshipTotal0", totals[i]);
 			if (totals[i] < 0)
 			{
-				main.StartNewGame("Hole 9 (Castle)");
+				main.StartNewGame(holes[i]);
 			}
 			else
 			{
@@ -331,11 +345,14 @@ public class MenuTests
 				InGame.Instance.Shots = 3;
 				main.FinishedHole();
 			}
-			Play.Do("wait 1");
-			Assert.Equal("Start Scene", EngineHost.SceneName);
-			Assert.Equal(0, PlayerPrefs.GetInt(main.GetGameModeString().ToLower() + "GameSaved"));
-			Assert.Equal(below[i], Play.Log.Substring(from).Contains("reported below_par_finish"));
+			Play.Do("wait 0.0333");
+			Assert.Equal(next[i], EngineHost.SceneName);
+			Assert.Equal(i < 2 ? 1 : 0, PlayerPrefs.GetInt(main.GetGameModeString().ToLower() + "GameSaved"));
+			Assert.Equal(0, PlayerPrefs.GetInt(main.GetGameModeString().ToLower() + "Total0"));
+			Assert.Equal(i < 2, Play.Log.Substring(from).Contains("reported below_par_finish"));
+			Assert.Equal(i == 1, Play.Log.Substring(from).Contains("reported below_par_champion"));
 		}
+		Assert.True(PlayerPrefs.HasKey("Unlock 5"));
 	}
 
 	[Fact]

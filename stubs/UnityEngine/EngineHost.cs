@@ -90,6 +90,15 @@ namespace UnityEngine
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 
+			// A load asked for in the last frame is carried out before this one's Start.
+			if( s_nextScene != null )
+			{
+				string name = s_nextScene;
+				AsyncOperation op = s_nextOp;
+				s_nextScene = null;
+				LoadScene( name );
+				op.m_done = true;
+			}
 			Flush();
 			Send( "Start" );
 			s_fixedTime += Time.deltaTime;
@@ -106,14 +115,6 @@ namespace UnityEngine
 			foreach( Coroutine c in s_routines.ToArray() )
 				if( !c.m_done && c.m_frame < Time.frameCount && Ready( c.m_wait ) ) Resume( c );
 			Flush();
-			if( s_nextScene != null )
-			{
-				string name = s_nextScene;
-				AsyncOperation op = s_nextOp;
-				s_nextScene = null;
-				LoadScene( name );
-				op.m_done = true;
-			}
 		}
 
 		// Objects destroyed since the last flush (also those destroyed in Awake while a scene loaded) go before any Start.

@@ -67,7 +67,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float pitch = 1.0f;
-		public bool loop;
+		public bool loop, mute;
 		float m_volume = 1.0f;
 		bool m_playing;
 		float m_start;
