@@ -131,6 +131,7 @@ public class AchievementController : MonoBehaviour
 		{
 			if(String.Equals(name, GetText("meta", ""+i), StringComparison.OrdinalIgnoreCase)){
 				value = GetText("meta", ""+i);
+				found = true;
 				break;
 			}
 			i++;

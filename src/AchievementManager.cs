@@ -101,7 +101,12 @@ public class AchievementManager : Framework.SingletonBehaviour<AchievementManage
 		AchievementController.instance.unlockAchievement( "Gold Crown Time" );
 		HoleUnlocked( "Unlock 6" );
 		
-		m_numGoldCrowns++;
+		// Each hole counts once toward the nine.
+		if( !PlayerPrefs.HasKey( "GoldCrownHole" + holeNumber ) )
+		{
+			PlayerPrefs.SetInt( "GoldCrownHole" + holeNumber, 1 );
+			m_numGoldCrowns++;
+		}
 		PlayerPrefs.SetInt( "NumGoldCrowns", m_numGoldCrowns );
 		
 		if( m_numGoldCrowns >= 9 )

@@ -95,6 +95,10 @@ public class BallController : MonoBehaviour
                     Framework.SingletonBehaviour<InGame>.Instance.FinishedShot();
                 }
             }
+            else
+            {
+                m_stopTimer.Reset();
+            }
             Ray ray = new Ray(transform.position, Vector3.down);
 
 

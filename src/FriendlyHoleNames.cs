@@ -46,12 +46,16 @@ public class FriendlyHoleNames
 	
 	public string GetActiveHoleDisplayName(string holeName){
 		XmlNode node = GetActiveHoleInfoNode(holeName);
+		if(node == null)
+			return null;
 		// ToUpper uses the current culture.
 		return node.Attributes.GetNamedItem("name").Value.ToUpper();
 	}
 	
 	public string GetActiveHoleInformation(string holeName){
 		XmlNode node = GetActiveHoleInfoNode(holeName);
+		if(node == null)
+			return null;
 		// The description is the text attribute on the hole node's first child.
 		return node.FirstChild.Attributes.GetNamedItem("text").Value.ToUpper();
 	}

@@ -85,6 +85,9 @@ public class GUIButton : GUIElementBase
 		m_state = ButtonState.Idle;
 		// Syncing the last state stops Update from treating enabling as a transition.
 		m_lastState = m_state;
+		// A button switched off while pressed would otherwise keep its pressed scale.
+		if( !m_static)
+			transform.localScale = m_originalScale;
 
 		UpdateState();
 	}

@@ -184,9 +184,10 @@ public class JSON : MonoBehaviour
                 break;
 
                 default:
-                    // If it isn't a special flag character then append the character 
+                    // If it isn't a special flag character or whitespace then append the character 
                     // value to the value that's being built up
-                    value += currentChar;
+                    if (!char.IsWhiteSpace(currentChar))
+                        value += currentChar;
                 break;
             }
         }

@@ -460,7 +460,7 @@ class PathFindingGraph
 		
 		dupBridges.RemoveAt( 0 );
 		
-		Vector3 pathin = pathPoints[0];
+		Vector3 pathin = startPoint;
 		
 		while( dupBridges.Count > 0 )
 		{

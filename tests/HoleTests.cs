@@ -244,6 +244,24 @@ public class HoleTests
 	}
 
 	[Fact]
+	public void ShotEndsOnlyWhenTheBallStaysSlowHalfASecond()
+	{
+		Tee(Hole, "Ball");
+		GameObject ball = Play.Find("Ball");
+		BallController c = ball.GetComponent<BallController>();
+		c.ApplyForce(Vector3.zero);
+		Play.Do("wait 0.4");
+		// speeds up again for a frame, as down a slope
+		ball.rigidbody.velocity = new Vector3(0, 0, 1);
+		Play.Do("wait 0.0333");
+		ball.rigidbody.velocity = Vector3.zero;
+		Play.Do("wait 0.3");
+		Assert.True(c.IsMoving);
+		Play.Do("wait 0.3");
+		Assert.False(c.IsMoving);
+	}
+
+	[Fact]
 	public void WinTextFollowsShotsAgainstPar()
 	{
 		string[] texts = { "HOLE IN ONE!", "ALBATROSS!", "EAGLE!", "BIRDIE!", "PAR", "BOGEY", "2 OVER PAR", "2 НАД ПАР" };

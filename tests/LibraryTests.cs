@@ -34,6 +34,11 @@ public class LibraryTests
 		ArrayList shots = (ArrayList)h["shots"];
 		Assert.Equal(2, shots.Count);
 		Assert.Equal("2", ((Hashtable)shots[1])["n"]);
+		// spaces and line breaks between tokens belong to no value
+		h = JSON.ParseJSON("{ \"par\" : 3 ,\n \"hole\" : { \"x\" : \"1\" } }");
+		Assert.Equal(2, h.Count);
+		Assert.Equal("3", h["par"]);
+		Assert.Equal("1", ((Hashtable)h["hole"])["x"]);
 
 		// each tag holds a list of nodes, so a path names an index after each tag
 		XMLNode hole = new XMLNode { { "name", "Bridge" } };
@@ -76,6 +81,10 @@ public class LibraryTests
 		Assert.True(g.FindPathFromPointToPoint(start, end, ref path));
 		Assert.Equal(4, path.Count);
 		Assert.True(path[0] == start && path[1] == new Vector3(2, 0, 7 / 6f) && path[2] == new Vector3(5, 0, 1.5f) && path[3] == end);
+		// a route is appended behind what the list holds, turning in the same places
+		List<Vector3> more = new List<Vector3> { end };
+		Assert.True(g.FindPathFromPointToPoint(start, end, ref more));
+		Assert.Equal(path, more.GetRange(1, more.Count - 1));
 		Assert.True(g.AreNavPointsInLineOfSight(start, new Vector3(4, 0, 1), out c));
 		Assert.False(g.AreNavPointsInLineOfSight(start, end, out c));
 		Assert.True(c == new Vector3(2, 0, 2));
