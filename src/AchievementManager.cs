@@ -39,7 +39,7 @@ public class AchievementManager : Framework.SingletonBehaviour<AchievementManage
 		{
 			PlayerPrefs.SetInt( unlockStr, 1 );
 			
-			Framework.SingletonBehaviour<MainGame>.Instance.HoleUnlocked();
+			MainGame.Instance.HoleUnlocked();
 		}
 	}
 			

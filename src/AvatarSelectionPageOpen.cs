@@ -13,7 +13,7 @@ public class AvatarSelectionPageOpen : OpenMenuPageReaction
 	public override void OnButtonClick(GUIButton button)
 	{
 		//determine the correct next page based on game mode
-		MainGame.GameMode gameMode = Framework.SingletonBehaviour<MainGame>.Instance.GetGameMode();
+		MainGame.GameMode gameMode = MainGame.Instance.GetGameMode();
 
 		switch (gameMode) {
 		
@@ -34,28 +34,28 @@ public class AvatarSelectionPageOpen : OpenMenuPageReaction
 			break;
 		}
 		
-		Framework.SingletonBehaviour<MainGame>.Instance.m_avatar[Framework.SingletonBehaviour<MainGame>.Instance.m_activePlayer] = (MainGame.Avatar)m_avatarCarousel.m_avatar;
+		MainGame.Instance.m_avatar[MainGame.Instance.m_activePlayer] = (MainGame.Avatar)m_avatarCarousel.m_avatar;
 		
 		//in multiplayer-- what player is this?  if two people have the same character, move on without animating one of them out
 		if (gameMode == MainGame.GameMode.Multiplayer)
 		{
 			//this checks all avatars before our active player to see if we already used it
 			bool avatarInUse = false;
-			for (int i = Framework.SingletonBehaviour<MainGame>.Instance.m_activePlayer ; i > 0 ; --i)
+			for (int i = MainGame.Instance.m_activePlayer ; i > 0 ; --i)
 			{
-				if ((int)Framework.SingletonBehaviour<MainGame>.Instance.m_avatar[i-1] == m_avatarCarousel.m_avatar)
+				if ((int)MainGame.Instance.m_avatar[i-1] == m_avatarCarousel.m_avatar)
 					avatarInUse = true;
 			}
 			
 			if (!avatarInUse)
 			{
 				m_avatarCarousel.SetAvatarLocked(m_avatarCarousel.m_avatar);				
-				Framework.SingletonBehaviour<MainGame>.Instance.m_activePlayer += 1;
+				MainGame.Instance.m_activePlayer += 1;
 
 				//got to last player, start calendar page
-				if (Framework.SingletonBehaviour<MainGame>.Instance.m_activePlayer == Framework.SingletonBehaviour<MainGame>.Instance.m_numberOfPlayers)
+				if (MainGame.Instance.m_activePlayer == MainGame.Instance.m_numberOfPlayers)
 				{
-					Framework.SingletonBehaviour<MainGame>.Instance.m_activePlayer = 0;
+					MainGame.Instance.m_activePlayer = 0;
 					base.OnButtonClick(button);
 				}
 				//not last player, resend back to self
@@ -65,7 +65,7 @@ public class AvatarSelectionPageOpen : OpenMenuPageReaction
 					
 					for (int i = 0; i < 4; ++i)
 					{
-						m_playerNumbers[i].SetActiveRecursively(i == Framework.SingletonBehaviour<MainGame>.Instance.m_activePlayer);
+						m_playerNumbers[i].SetActiveRecursively(i == MainGame.Instance.m_activePlayer);
 					}
 					
 					m_avatarCarousel.RotateRight();

@@ -66,7 +66,7 @@ public class BallController : MonoBehaviour
     {
         // This is the baseline for the close-call check, which compares against the previous
         // frame.
-        m_distanceToHoleSqr = (Framework.SingletonBehaviour<Course>.Instance.m_holeCatcher.transform.position - transform.position).sqrMagnitude;
+        m_distanceToHoleSqr = (Course.Instance.m_holeCatcher.transform.position - transform.position).sqrMagnitude;
     }
 
 	public void SetPosition(Vector3 newPos)
@@ -92,7 +92,7 @@ public class BallController : MonoBehaviour
                     // Freeze clears m_waitForStop before InGame is told, so this runs once per
                     // shot.
                     Freeze();
-                    Framework.SingletonBehaviour<InGame>.Instance.FinishedShot();
+                    InGame.Instance.FinishedShot();
                 }
             }
             else
@@ -123,7 +123,7 @@ public class BallController : MonoBehaviour
             // Speed 2 (squared 4) gives about 0.6, then it is halved and scaled by the sound
             // level.
             float impact = Mathf.Clamp(Mathf.Log10(force), 0.0f, 1.0f);
-            audio.volume = Mathf.Lerp(audio.volume, impact * 0.5f * Framework.SingletonBehaviour<SoundManager>.Instance.SoundLevel, Time.deltaTime * 10.0f);
+            audio.volume = Mathf.Lerp(audio.volume, impact * 0.5f * SoundManager.Instance.SoundLevel, Time.deltaTime * 10.0f);
 
             float speed = Mathf.Clamp((Mathf.Sqrt(force) / 10.0f), 0.0f, 1.0f);
             // This remaps 0..1 to 0.2..1 so slow rolls keep an audible pitch. Speed 5 gives 0.5,
@@ -136,7 +136,7 @@ public class BallController : MonoBehaviour
             audio.volume = Mathf.Lerp(audio.volume, 0.0f, Time.deltaTime * 10.0f);
         }
 
-        float distanceToHoleSqr = (Framework.SingletonBehaviour<Course>.Instance.m_holeCatcher.transform.position - transform.position).sqrMagnitude;
+        float distanceToHoleSqr = (Course.Instance.m_holeCatcher.transform.position - transform.position).sqrMagnitude;
 
         // A close call is when the ball was within sqrt(3) ≈ 1.73 units last frame and is now
         // moving away at under sqrt(10) ≈ 3.16 units/s. It fires at most once per shot.
@@ -144,7 +144,7 @@ public class BallController : MonoBehaviour
         {
             if (rigidbody.velocity.sqrMagnitude < 10.0f)
             {
-                Framework.SingletonBehaviour<InGame>.Instance.CloseCall();
+                InGame.Instance.CloseCall();
                 m_closeCallThisShot = true;
             }
         }
@@ -186,7 +186,7 @@ public class BallController : MonoBehaviour
         m_trailObject.SetActiveRecursively(true);
         // Volume is force over half the maximum putter force, so a half-power putt gives 1 and a
         // full one 2.
-        Framework.SingletonBehaviour<SoundManager>.Instance.PlayRandomAt(m_hitSoundBank, transform.position, force.magnitude / (m_putterAssem.m_maxPutterForce * 0.5f));
+        SoundManager.Instance.PlayRandomAt(m_hitSoundBank, transform.position, force.magnitude / (m_putterAssem.m_maxPutterForce * 0.5f));
         rigidbody.AddForce(force, ForceMode.Impulse);
         m_waitForStop = true;
         m_stopTimer.Reset();
@@ -206,7 +206,7 @@ public class BallController : MonoBehaviour
                 // gives 0.5.
                 float impact = col.impactForceSum.magnitude / m_maximumCollisionForce;
                 impact = Mathf.Clamp(impact, 0.0f, 1.0f);
-                Framework.SingletonBehaviour<SoundManager>.Instance.PlayRandomAt(cbl.m_bank, col.contacts[0].point, impact);
+                SoundManager.Instance.PlayRandomAt(cbl.m_bank, col.contacts[0].point, impact);
             }
         }
     }
@@ -220,7 +220,7 @@ public class BallController : MonoBehaviour
                 // Triggers carry no impact force, so speed is used instead: 5 units/s gives 0.5.
                 float impact = Mathf.Clamp(rigidbody.velocity.magnitude / 10.0f, 0.0f, 1.0f);
                 impact = Mathf.Clamp(impact, 0.0f, 1.0f);
-                Framework.SingletonBehaviour<SoundManager>.Instance.PlayRandomAt(cbl.m_bank, transform.position, impact);
+                SoundManager.Instance.PlayRandomAt(cbl.m_bank, transform.position, impact);
             }
         }
 

@@ -31,16 +31,16 @@ public class CameraController : MonoBehaviour
     void Start()
     {
         // Subscribed here and detached in OnDestroy with the same method.
-        Framework.SingletonBehaviour<InputManager>.Instance.Attach.Invoke(new Framework.Subject<InputEvent>.nFunc(InputNotify));
+        InputManager.Instance.Attach(InputNotify);
         m_targetRotation = transform.localRotation;
     }
 
     void OnDestroy()
     {
         // Only detaches while the manager instance still exists during teardown.
-        if (Framework.SingletonBehaviour<InputManager>.hasInstance == true)
+        if (InputManager.hasInstance == true)
         {
-            Framework.SingletonBehaviour<InputManager>.Instance.Detach.Invoke(new Framework.Subject<InputEvent>.nFunc(InputNotify));
+            InputManager.Instance.Detach(InputNotify);
         }
     }
 
@@ -60,7 +60,7 @@ public class CameraController : MonoBehaviour
         if (use)
         {
             AttachedToBall(false);
-            MoveToPosition(Framework.SingletonBehaviour<Course>.Instance.m_aerialCameraPosition.position);
+            MoveToPosition(Course.Instance.m_aerialCameraPosition.position);
             // This looks down about 53° below horizontal (atan(1/0.75)) while facing +Z.
             m_targetRotation = Quaternion.LookRotation(new Vector3(0, -1, 0.75f));
             m_arielCamera = true;
@@ -140,7 +140,7 @@ public class CameraController : MonoBehaviour
         }
 
         // The putter follows the camera only while a shot is being played.
-        if (Framework.SingletonBehaviour<InGame>.Instance.m_playingShot)
+        if (InGame.Instance.m_playingShot)
         {
             m_putterAssem.SetNewRotationDirection(m_direction);
 
@@ -154,11 +154,11 @@ public class CameraController : MonoBehaviour
             case InputEvent.Mouse_LB_Down:
                 // A drag starts only when no GUI element is active and the pointer isn't over the
                 // power control.
-                if (Framework.SingletonBehaviour<GUIManager>.Instance.ActiveElement == null &&
-                    Framework.SingletonBehaviour<PutterPowerControl>.Instance.isMouseOver == false)
+                if (GUIManager.Instance.ActiveElement == null &&
+                    PutterPowerControl.Instance.isMouseOver == false)
                 {
                     m_movingCamera = true;
-                    m_startMovePoint = Framework.SingletonBehaviour<InputManager>.Instance.CurrentPosition;
+                    m_startMovePoint = InputManager.Instance.CurrentPosition;
                     m_startDirection = m_direction;
                 }
                 break;
@@ -168,7 +168,7 @@ public class CameraController : MonoBehaviour
             case InputEvent.Mouse_Move:
                 if (m_movingCamera)
                 {
-                    Vector2 newMovePoint = Framework.SingletonBehaviour<InputManager>.Instance.CurrentPosition;
+                    Vector2 newMovePoint = InputManager.Instance.CurrentPosition;
                     // This delta is from the last move event, since both start values advance
                     // below. With sensitivity 0.5, 10 pixels turn 5°.
                     Vector2 difference = newMovePoint - m_startMovePoint;
@@ -216,7 +216,7 @@ public class CameraController : MonoBehaviour
                         m_targetRotation.eulerAngles = euler;
                     }
                     m_startDirection = m_direction;
-                    m_startMovePoint = Framework.SingletonBehaviour<InputManager>.Instance.CurrentPosition;
+                    m_startMovePoint = InputManager.Instance.CurrentPosition;
                 }
                 break;
         }

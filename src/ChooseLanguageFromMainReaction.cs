@@ -9,7 +9,7 @@ public class ChooseLanguageFromMainReaction : GUIEventReaction
 	{
 		Language.SwitchLanguage(_language);
 		
-		Framework.SingletonBehaviour<MenuTree>.Instance.OpenPage(m_pageToOpen);
+		MenuTree.Instance.OpenPage(m_pageToOpen);
 
 		GameObject inGameGUI = MainGame.Instance.transform.FindChild("MainGame GUI Root").gameObject;
 		inGameGUI.SetActiveRecursively(true);
@@ -20,6 +20,6 @@ public class ChooseLanguageFromMainReaction : GUIEventReaction
 	
 		inGameGUI.SetActiveRecursively(false);
 
-		Framework.SingletonBehaviour<MainGame>.Instance.LoadScene("Start Scene");
+		MainGame.Instance.LoadScene("Start Scene");
 	}
 }

@@ -20,16 +20,16 @@ public class Course : Framework.SingletonBehaviour<Course>
     public IEnumerator DoIntro()
     {
         // Detached so the anchor doesn't pull the camera to the ball during the flyover.
-        Framework.SingletonBehaviour<InGame>.Instance.Camera.AttachedToBall(false);
+        InGame.Instance.Camera.AttachedToBall(false);
         if (m_flyOverAnimation != null)
         {
-            yield return StartCoroutine(Framework.SingletonBehaviour<InGame>.Instance.Camera.PlayFlyOverAnimation(m_flyOverAnimation));
+            yield return StartCoroutine(InGame.Instance.Camera.PlayFlyOverAnimation(m_flyOverAnimation));
         }
-        Framework.SingletonBehaviour<InGame>.Instance.Camera.AttachedToBall(true);
+        InGame.Instance.Camera.AttachedToBall(true);
         // Leaves aerial mode and faces the putter direction before InGame is told.
-        Framework.SingletonBehaviour<InGame>.Instance.Camera.UseArialCamera(false);
+        InGame.Instance.Camera.UseArialCamera(false);
 
-        Framework.SingletonBehaviour<InGame>.Instance.FinishedIntro();
+        InGame.Instance.FinishedIntro();
         yield return 0;
     }
 

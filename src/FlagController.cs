@@ -18,7 +18,7 @@ public class FlagController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Transform ball = Framework.SingletonBehaviour<InGame>.Instance.m_activeBall.transform;
+        Transform ball = InGame.Instance.m_activeBall.transform;
         // The ball is converted into parent space to match localPosition. The flag rises while
         // within sqrt(50) ≈ 7.07 parent units of its current position.
         Vector3 ballPosition = m_transform.parent.InverseTransformPoint(ball.position);

@@ -7,7 +7,7 @@ public class GameTypeSelection : OpenMenuPageReaction
 	public override void OnButtonClick(GUIButton button)
 	{
 		//save out the selected gameMode and continue to next page
-		Framework.SingletonBehaviour<MainGame>.Instance.SetGameMode(m_gameMode);
+		MainGame.Instance.SetGameMode(m_gameMode);
 		
 		base.OnButtonClick(button);
 	}

@@ -7,7 +7,7 @@ public class HoleScript : MonoBehaviour
         // The ball is matched by tag here, unlike the force zones, which check the layer.
         if (other.tag == "Ball")
         {
-            Framework.SingletonBehaviour<InGame>.Instance.BallInHole();
+            InGame.Instance.BallInHole();
         }
     }
 }

@@ -12,6 +12,6 @@ public class InGameMenuToggle : GUIEventReaction
     public override void OnButtonClick(GUIButton button)
     {
         m_inGameMenu.SetActiveRecursively(!m_inGameMenu.active);
-        Framework.SingletonBehaviour<InGame>.Instance.PauseGame(m_inGameMenu.active);
+        InGame.Instance.PauseGame(m_inGameMenu.active);
     }
 }

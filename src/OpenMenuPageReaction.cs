@@ -6,6 +6,6 @@ public class OpenMenuPageReaction : GUIEventReaction
 	
 	public override void OnButtonClick(GUIButton button)
 	{
-		SingletonBehaviour<MenuTree>.Instance.OpenPage(m_pageToOpen);
+		MenuTree.Instance.OpenPage(m_pageToOpen);
 	}
 }

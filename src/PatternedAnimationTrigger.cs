@@ -31,7 +31,7 @@ public class PatternedAnimationTrigger : MonoBehaviour
 			m_animation.Play(m_nextAnimation);
 			if (m_sequence[m_nextIndex].m_soundToPlayOnTrigger != null)
 			{
-				SingletonBehaviour<SoundManager>.Instance.PlaySoundAt(m_sequence[m_nextIndex].m_soundToPlayOnTrigger, m_animation.transform.position, 0.5f);
+				SoundManager.Instance.PlaySoundAt(m_sequence[m_nextIndex].m_soundToPlayOnTrigger, m_animation.transform.position, 0.5f);
 			}
 
 			++m_nextIndex;

@@ -8,11 +8,11 @@ public class PlayMusicScript : MonoBehaviour
 	
 	void Start()
 	{
-		m_musicSource = SingletonBehaviour<SoundManager>.Instance.PlayMusic(m_musicClip, 0.05f, 0.25f, 0.1f);
+		m_musicSource = SoundManager.Instance.PlayMusic(m_musicClip, 0.05f, 0.25f, 0.1f);
 	}
 	
 	public void Shutdown()
 	{
-		SingletonBehaviour<SoundManager>.Instance.FadeMusic(m_musicSource, 0, 0.5f);
+		SoundManager.Instance.FadeMusic(m_musicSource, 0, 0.5f);
 	}
 }

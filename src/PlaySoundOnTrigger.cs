@@ -12,7 +12,7 @@ public class PlaySoundOnTrigger : MonoBehaviour {
 	{
 		if (m_expectedCollider == other)
 		{
-			SingletonBehaviour<SoundManager>.Instance.PlaySoundAt(m_sound, transform.position, 1.0f);
+			SoundManager.Instance.PlaySoundAt(m_sound, transform.position, 1.0f);
 		}
 	}
 	

@@ -57,7 +57,7 @@ public class Pointer : MonoBehaviour
 
 	void Update()
 	{
-		if (Framework.SingletonBehaviour<InGame>.Instance.m_putterAssembly.HasRotated)
+		if (InGame.Instance.m_putterAssembly.HasRotated)
 		{
 			RecalculateRays ();
 		}

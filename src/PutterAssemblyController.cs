@@ -125,12 +125,12 @@ public class PutterAssemblyController : MonoBehaviour
 	public void MakeShot(Vector3 force)
 	{
 		//play a sound
-		Framework.SingletonBehaviour<SoundManager>.Instance.PlayRandomAt(m_swishBank, transform.position, m_shotStrength);
+		SoundManager.Instance.PlayRandomAt(m_swishBank, transform.position, m_shotStrength);
 
 		m_shotForce = force;
 		m_swinging = false;
 		m_onFollowThrough = true;
-		Framework.SingletonBehaviour<InGame>.Instance.MakeShot (m_shotForce);
+		InGame.Instance.MakeShot (m_shotForce);
 	}
 
 	void HitBall(Vector3 force)
@@ -138,7 +138,7 @@ public class PutterAssemblyController : MonoBehaviour
 		m_shotForce = force;
 		m_swinging = false;
 		m_onFollowThrough = true;
-		Framework.SingletonBehaviour<InGame>.Instance.MakeShot (m_shotForce);
+		InGame.Instance.MakeShot (m_shotForce);
 	}
 
 	public void MakeShotFromPercentage(float forcePercentage)

@@ -49,9 +49,9 @@ public class PutterPowerControl : Framework.SingletonBehaviour<PutterPowerContro
 	
 	void Start()
 	{
-		if(Framework.SingletonBehaviour<InputManager>.hasInstance)
+		if(InputManager.hasInstance)
 		{
-			Framework.SingletonBehaviour<InputManager>.Instance.Attach(InputNotify);
+			InputManager.Instance.Attach(InputNotify);
 		}
 		else
 		{
@@ -64,9 +64,9 @@ public class PutterPowerControl : Framework.SingletonBehaviour<PutterPowerContro
 	public override void OnDestroy()
 	{
 		base.OnDestroy ();
-		if(Framework.SingletonBehaviour<InputManager>.hasInstance)
+		if(InputManager.hasInstance)
 		{
-			Framework.SingletonBehaviour<InputManager>.Instance.Detach(InputNotify);
+			InputManager.Instance.Detach(InputNotify);
 		}
 	}
 	void Update ()
@@ -168,7 +168,7 @@ public class PutterPowerControl : Framework.SingletonBehaviour<PutterPowerContro
 
 			if (GUIManager.Instance.ActiveElement == null)
 			{
-				Ray ray = Framework.SingletonBehaviour<GUIManager>.Instance.GUICamera.ScreenPointToRay(Framework.SingletonBehaviour<InputManager>.Instance.CurrentRawPosition);
+				Ray ray = GUIManager.Instance.GUICamera.ScreenPointToRay(InputManager.Instance.CurrentRawPosition);
 				RaycastHit info;
 				if (m_ballControl.collider.Raycast(ray, out info, Mathf.Infinity))
 				{
@@ -188,9 +188,9 @@ public class PutterPowerControl : Framework.SingletonBehaviour<PutterPowerContro
 			{
 				if(m_draggingBall)
 				{
-					Vector3 pos = Framework.SingletonBehaviour<InputManager>.Instance.CurrentRawPosition;
+					Vector3 pos = InputManager.Instance.CurrentRawPosition;
 					pos.z =2;
-					pos = Framework.SingletonBehaviour<GUIManager>.Instance.GUICamera.ScreenToWorldPoint(pos);
+					pos = GUIManager.Instance.GUICamera.ScreenToWorldPoint(pos);
 					Vector3 p = m_ballControl.transform.parent.InverseTransformPoint(pos);
 					Vector3 localPos = m_ballControl.transform.localPosition;
 					localPos.y = Mathf.Clamp(p.y, m_ballMinY, 0);
@@ -202,7 +202,7 @@ public class PutterPowerControl : Framework.SingletonBehaviour<PutterPowerContro
 				else
 				{
 					//check for mouseover		
-					Ray ray = Framework.SingletonBehaviour<GUIManager>.Instance.GUICamera.ScreenPointToRay(Framework.SingletonBehaviour<InputManager>.Instance.CurrentRawPosition);
+					Ray ray = GUIManager.Instance.GUICamera.ScreenPointToRay(InputManager.Instance.CurrentRawPosition);
 					m_isMouseOver = false;
 
 					RaycastHit info;

@@ -6,10 +6,10 @@ public class QuitLevelReaction : GUIEventReaction
 {
 	public override void OnButtonClick(GUIButton button)
 	{
-		if(SingletonBehaviour<MainGame>.hasInstance)
+		if(MainGame.hasInstance)
 		{	
-			SingletonBehaviour<InGame>.Instance.ShutDownLevel ();
-			SingletonBehaviour<MainGame>.Instance.LoadScene("Start Scene");
+			InGame.Instance.ShutDownLevel ();
+			MainGame.Instance.LoadScene("Start Scene");
 		}
 	}
 }

@@ -11,11 +11,11 @@ public class ReplayTeeShotGUIReaction : GUIEventReaction {
     {
         if (m_noButton == button)
         {
-            Framework.SingletonBehaviour<InGame>.Instance.StartNextShot();
+            InGame.Instance.StartNextShot();
         }
         else
         {
-            Framework.SingletonBehaviour<InGame>.Instance.RestartLevel(false);
+            InGame.Instance.RestartLevel(false);
         }
 
         m_targetObject.SetActiveRecursively(false);

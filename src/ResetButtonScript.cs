@@ -7,7 +7,7 @@ public class ResetButtonScript : GUIEventReaction
 
 	public override void OnButtonClick(GUIButton button)
 	{
-		SingletonBehaviour<InGame>.Instance.RestartLevel (true);
+		InGame.Instance.RestartLevel (true);
 	}
 
 	public override void OnButtonPress(GUIButton button)

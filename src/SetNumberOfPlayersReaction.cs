@@ -7,8 +7,8 @@ public class SetNumberOfPlayersReaction : OpenMenuPageReaction
 	public override void OnButtonClick(GUIButton button)
 	{
 		//save out the selected number of players and continue to next page
-		Framework.SingletonBehaviour<MainGame>.Instance.m_numberOfPlayers = m_numberOfPlayers;
-		Framework.SingletonBehaviour<MainGame>.Instance.m_activePlayer = 0;
+		MainGame.Instance.m_numberOfPlayers = m_numberOfPlayers;
+		MainGame.Instance.m_activePlayer = 0;
 		
 		base.OnButtonClick(button);
 	}

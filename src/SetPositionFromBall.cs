@@ -6,7 +6,7 @@ public class SetPositionFromBall : SetPositionFromObject
 {
 	public override void Update()
 	{
-		if (!Framework.SingletonBehaviour<InGame>.Instance.m_outOfBounds)
+		if (!InGame.Instance.m_outOfBounds)
 		{
 			base.Update();
 		}

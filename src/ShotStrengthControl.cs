@@ -56,7 +56,7 @@ public class ShotStrengthControl : Framework.SingletonBehaviour<ShotStrengthCont
 	
 	void Start()
 	{
-		Framework.SingletonBehaviour<InputManager>.Instance.Attach(InputNotify);
+		InputManager.Instance.Attach(InputNotify);
 
 		m_startScale = m_ringTransform.localScale;
 	}
@@ -64,9 +64,9 @@ public class ShotStrengthControl : Framework.SingletonBehaviour<ShotStrengthCont
 	public override void OnDestroy()
 	{
 		base.OnDestroy();
-		if (Framework.SingletonBehaviour<InputManager>.hasInstance)
+		if (InputManager.hasInstance)
 		{
-			Framework.SingletonBehaviour<InputManager>.Instance.Detach(InputNotify);
+			InputManager.Instance.Detach(InputNotify);
 		}
 	}
 	
@@ -139,14 +139,14 @@ public class ShotStrengthControl : Framework.SingletonBehaviour<ShotStrengthCont
 			//mouseover checks
 			if (!m_makingShot)
 			{
-				Ray ray = Camera.mainCamera.ScreenPointToRay(Framework.SingletonBehaviour<InputManager>.Instance.CurrentRawPosition);
+				Ray ray = Camera.mainCamera.ScreenPointToRay(InputManager.Instance.CurrentRawPosition);
 				RaycastHit info;
 				m_mouseOver = collider.Raycast(ray, out info, Mathf.Infinity);
 			}
 			//dragging out a shot
 			else
 			{
-				Vector3 newPoint = Framework.SingletonBehaviour<InputManager>.Instance.CurrentRawPosition;
+				Vector3 newPoint = InputManager.Instance.CurrentRawPosition;
 				Vector2 dragDistance = new Vector2(newPoint.x, newPoint.y) - m_shotMouseStartPoint;
 				
 				m_pullDistance = Mathf.Min(dragDistance.magnitude, m_maxPullDistance);
@@ -157,7 +157,7 @@ public class ShotStrengthControl : Framework.SingletonBehaviour<ShotStrengthCont
 
 				if (isValidDistanceForRotation)
 				{
-					Ray ray = Camera.mainCamera.ScreenPointToRay(Framework.SingletonBehaviour<InputManager>.Instance.CurrentRawPosition);
+					Ray ray = Camera.mainCamera.ScreenPointToRay(InputManager.Instance.CurrentRawPosition);
 					RaycastHit info;
 					if (m_touchPlane.Raycast(ray, out info, Mathf.Infinity))
 					{

@@ -5,16 +5,16 @@ public class StandardHoleSpecialCode : MonoBehaviour
 {
 	public void FinishedIntro()
 	{
-		Framework.SingletonBehaviour<InGame>.Instance.BeginLevel();
+		InGame.Instance.BeginLevel();
 	}
 
 	public void StartNextShot()
 	{
-		Framework.SingletonBehaviour<InGame>.Instance.StartNextShot();
+		InGame.Instance.StartNextShot();
 	}
 
 	public void FinishedHole()
 	{
-		Framework.SingletonBehaviour<InGame>.Instance.FinishedHole();
+		InGame.Instance.FinishedHole();
 	}
 }

@@ -5,6 +5,6 @@ public class StartSceneSetup : MonoBehaviour
 	public GUIPageContainer m_selectionGUIContainer;
 	void Start()
 	{
-		m_selectionGUIContainer.SetActivePage(Framework.SingletonBehaviour<MainGame>.Instance.ActiveCourse, false);
+		m_selectionGUIContainer.SetActivePage(MainGame.Instance.ActiveCourse, false);
 	}
 }

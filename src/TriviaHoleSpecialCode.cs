@@ -74,7 +74,7 @@ public class TriviaHoleSpecialCode : MonoBehaviour
 		PlayerPrefs.SetInt( "LastQuestionIndex", lastQuestionInd );
 		m_questionToUse = lastQuestionInd;
 		
-		Framework.SingletonBehaviour<InGame>.Instance.ShowHUD( false );	//Don't allow the player to do anything on the HUD while answering questions.
+		InGame.Instance.ShowHUD( false );	//Don't allow the player to do anything on the HUD while answering questions.
 		
 		ShowQuestion();
 	}
@@ -143,7 +143,7 @@ public class TriviaHoleSpecialCode : MonoBehaviour
 		m_correctUI.SetActiveRecursively( true );
 		m_gotCorrectAnswer = true;
 		
-		Framework.SingletonBehaviour<SoundManager>.Instance.PlaySoundAt( m_correctSound, Vector3.zero, 1.0f );
+		SoundManager.Instance.PlaySoundAt( m_correctSound, Vector3.zero, 1.0f );
 	}
 	
 	void IncorrectAnswer()
@@ -151,7 +151,7 @@ public class TriviaHoleSpecialCode : MonoBehaviour
 		m_incorrectUI.SetActiveRecursively( true );
 		m_gotCorrectAnswer = false;
 		
-		Framework.SingletonBehaviour<SoundManager>.Instance.PlaySoundAt( m_incorrectSound, Vector3.zero, 1.0f );
+		SoundManager.Instance.PlaySoundAt( m_incorrectSound, Vector3.zero, 1.0f );
 	}
 	
 	public void Continue()
@@ -167,18 +167,18 @@ public class TriviaHoleSpecialCode : MonoBehaviour
 		{
 		}
 		
-		Framework.SingletonBehaviour<InGame>.Instance.BeginLevel();
+		InGame.Instance.BeginLevel();
 	}
 	
 	public void FinishedHole()
 	{
-		Framework.SingletonBehaviour<InGame>.Instance.FinishedHole();
+		InGame.Instance.FinishedHole();
 		
 		m_questionTimer.Reset();
 	}
 	
 	public void StartNextShot()
 	{
-		Framework.SingletonBehaviour<InGame>.Instance.StartNextShot();
+		InGame.Instance.StartNextShot();
 	}
 }

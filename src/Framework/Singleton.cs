@@ -18,12 +18,12 @@ namespace Framework
 		{
 			get
 			{
-				if (Singleton<T>._instance == null)
+				if (_instance == null)
 				{
-					Singleton<T>._instance = new T();
+					_instance = new T();
 				}
 				
-				return Singleton<T>._instance;
+				return _instance;
 			}
 		}
 	}
@@ -41,7 +41,7 @@ namespace Framework
 		{
 			get
 			{
-				return SingletonBehaviour<T>._instance;
+				return _instance;
 			}
 		}
 
@@ -49,7 +49,7 @@ namespace Framework
 		{
 			get
 			{
-				if (SingletonBehaviour<T>.Instance == null)
+				if (Instance == null)
 				{
 					return false;
 				}
@@ -60,9 +60,9 @@ namespace Framework
 
 		public virtual void Awake()
 		{
-			if (SingletonBehaviour<T>._instance == null)
+			if (_instance == null)
 			{
-				SingletonBehaviour<T>._instance = this as T;
+				_instance = this as T;
 			}
 			else
 			{
@@ -73,9 +73,9 @@ namespace Framework
 
 		public virtual void OnDestroy()
 		{
-			if (SingletonBehaviour<T>._instance == this as T)
+			if (_instance == this as T)
 			{
-				SingletonBehaviour<T>._instance = null;
+				_instance = null;
 			}
 		}
 	}
