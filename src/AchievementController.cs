@@ -151,14 +151,12 @@ public class AchievementController : MonoBehaviour
 	private string GetText(string id, string level){
 	
 		try{
-			string txt = root.SelectSingleNode("localizableStrings/group[@id='"+level+"']/string[@id='"+id+"']/text").InnerText;
-			return txt;
+			return root.SelectSingleNode("localizableStrings/group[@id='"+level+"']/string[@id='"+id+"']/text").InnerText;
 		}catch (NullReferenceException e){
 			Debug.Log(e);
 		
 			try{
-			string txt2 = root.SelectSingleNode("localizableStrings/group/string[@id='"+id+"']/text[@lang='"+level+"']").InnerText;
-			return txt2;
+			return root.SelectSingleNode("localizableStrings/group/string[@id='"+id+"']/text[@lang='"+level+"']").InnerText;
 			}catch (NullReferenceException e2){
 				Debug.Log(e2);
 				return null;

@@ -289,8 +289,8 @@ public class InGame : SingletonBehaviour<InGame>
 
         m_playerObject = playerCopy;
 
-        PlayerCharacter go = playerCopy.GetComponent<PlayerCharacter>();
-        m_putterAssembly.m_playerAnimTree = go.m_animTree;
+        PlayerCharacter character = playerCopy.GetComponent<PlayerCharacter>();
+        m_putterAssembly.m_playerAnimTree = character.m_animTree;
 
         ShowCharacterFace(avatar);
     }
@@ -334,7 +334,7 @@ public class InGame : SingletonBehaviour<InGame>
         m_timeCounter += Time.deltaTime;
         if (m_timeCounter > 0.2f)
         {
-            float fps = (1.0f / (m_timeCounter / (float)m_frameCounter));
+            float fps = (1.0f / (m_timeCounter / m_frameCounter));
             m_frameCounter = 0;
             m_timeCounter = 0.0f;
         }

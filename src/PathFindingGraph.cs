@@ -321,16 +321,16 @@ class PathFindingGraph
 			
 			List<PathFindingBridge> connections = current.node.Bridges;
 			
-			foreach( PathFindingBridge connectedNode in connections )
+			foreach( PathFindingBridge connection in connections )
 			{
-				PathFindingNode endNode2 = connectedNode.m_ToNode;
-				float endNodeCost = current.costSoFar + connectedNode.m_Cost;
+				PathFindingNode toNode = connection.m_ToNode;
+				float endNodeCost = current.costSoFar + connection.m_Cost;
 				NodeRecord endNodeRecord = null;
 				float endNodeHeuristic = 0.0f;
 				
-				if( closed.Contains( endNode2 ) )
+				if( closed.Contains( toNode ) )
 				{
-					endNodeRecord = closed.Find( endNode2 );
+					endNodeRecord = closed.Find( toNode );
 					
 					if( endNodeRecord.costSoFar <= endNodeCost )
 					{
@@ -342,9 +342,9 @@ class PathFindingGraph
 						endNodeHeuristic = endNodeRecord.estimatedTotalCost - endNodeRecord.costSoFar;
 					}
 				}
-				else if( open.Contains( endNode2 ) )
+				else if( open.Contains( toNode ) )
 				{
-					endNodeRecord = open.Find( endNode2 );
+					endNodeRecord = open.Find( toNode );
 					
 					if( endNodeRecord.costSoFar <= endNodeCost )
 					{
@@ -358,18 +358,18 @@ class PathFindingGraph
 				else
 				{
 					endNodeRecord = new NodeRecord();
-					endNodeRecord.node = endNode2;
+					endNodeRecord.node = toNode;
 
-					endNodeHeuristic = FindDistanceBetweenNodes( endNode2, endNode );
+					endNodeHeuristic = FindDistanceBetweenNodes( toNode, endNode );
 				}
 				
 				if( endNodeRecord != null )
 				{
 					endNodeRecord.costSoFar = endNodeCost;
-					endNodeRecord.bridge = connectedNode;
+					endNodeRecord.bridge = connection;
 					endNodeRecord.estimatedTotalCost = endNodeCost + endNodeHeuristic;
 					
-					if( !open.Contains( endNode2 ) )
+					if( !open.Contains( toNode ) )
 					{
 						open.AddRecord( endNodeRecord );
 					}
@@ -591,8 +591,8 @@ class PathFindingGraph
 	/// </summary>
 	public bool GetLineInPositiveSpace( ref Vector3 p1, ref Vector3 p2, Vector3 planeP1, Vector3 planeP2 )
 	{
-		Vector3 dum = planeP2 - planeP1;
-		Vector3 planeNormal = new Vector3( -dum.z, 0.0f, dum.x );
+		Vector3 planeLine = planeP2 - planeP1;
+		Vector3 planeNormal = new Vector3( -planeLine.z, 0.0f, planeLine.x );
 	
 		Vector3 testPoint1 = p1 - planeP1;
 		Vector3 testPoint2 = p2 - planeP1;
@@ -615,28 +615,28 @@ class PathFindingGraph
 		if( p1Dot < 0 && p2Dot >= 0 )
 		{
 			// p1 is in the wrong space..
+			float percentOnOurLine;
 			float percentOnPlaneLine;
-			float percentOnOunLine;
 			
 			// try to find an intersection point
-			if( MathUtils.LineToLineIntersection( p1, p2, planeP1, planeP2, out percentOnPlaneLine, out percentOnOunLine ) )
+			if( MathUtils.LineToLineIntersection( p1, p2, planeP1, planeP2, out percentOnOurLine, out percentOnPlaneLine ) )
 			{
 				// Moves the outside end onto the line, using its fraction along p1-p2. If the
 				// lines are parallel, the point is left as it was.
-				p1 = p1 + (( p2 - p1 ) * percentOnPlaneLine );
+				p1 = p1 + (( p2 - p1 ) * percentOnOurLine );
 			}
 		}
 		else
 		if( p1Dot >= 0 && p2Dot < 0 )
 		{
 			// p2 is in the wrong space..
+			float percentOnOurLine;
 			float percentOnPlaneLine;
-			float percentOnOunLine;
 			
 			// try to find an intersection point
-			if( MathUtils.LineToLineIntersection( p1, p2, planeP1, planeP2, out percentOnPlaneLine, out percentOnOunLine ) )
+			if( MathUtils.LineToLineIntersection( p1, p2, planeP1, planeP2, out percentOnOurLine, out percentOnPlaneLine ) )
 			{
-				p2 = p1 + (( p2 - p1 ) * percentOnPlaneLine );
+				p2 = p1 + (( p2 - p1 ) * percentOnOurLine );
 			}
 		}
 		else
